@@ -60,7 +60,7 @@ public class MainCharStatePogo : MainCharState {
 			GameMaster.playerStats.specialEvents.Add(SpecialEvent.FirstPogoHit);
 
 			MainCharState.pup.WaitToDo( delegate () {
-				Page page = UI.GetPage("pop_tutoPunchGlove", true);
+				UIPage page = UI.GetPage("pop_tutoPunchGlove", true);
 				page.Show();
 			} , 15);
 

@@ -216,9 +216,9 @@ public class Mission2
         return this;
     }
 
-    internal void SetCheck(Action<Mission2> CheckShopBought)
+    internal Mission2 SetCheck(Action<Mission2> CheckShopBought)
     {
-        SetCustomTrigger(trigger + checkSuffix, CheckShopBought);
+        return SetCustomTrigger(trigger + checkSuffix, CheckShopBought);
     }
 
     private void Reset()

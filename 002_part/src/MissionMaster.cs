@@ -608,6 +608,9 @@ public partial class MissionMaster {
 		achievementVOsList.Add(val);
 	}
 
+	internal static void getNewMissions(bool verify = false) {
+	}
+
 	/// <summary>
 	/// Refills slots only when some mission is still ready and progress is not locked.
 	/// </summary>

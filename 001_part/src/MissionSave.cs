@@ -1,0 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class MissionSave
+{
+	public List<Mission2Data> activeMissions;
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class Progress
+{
+	public float lastBossHealth;
+	public bool isBarrelUnlocked;
+	public int maxStomp;
+	public int bounciness;
+	public int oil;
+	public int extractor;
+	public int bodybuilding;
+	public int copControl;
+	public int launchPower;
+	public int speedometer;
+	public int pickpocket;
+	public int strength;
+	public int cakecarver;
+	public int luck;
+	public int curOpponent;
+	public int opponent1;
+	public int opponent2;
+	public int opponent3;
+	public int opponent4;
+	public int opponent5;
+	public int fuelFajitaUpgrade;
+	public int chiliBombUpgrade;
+	public int paparazziPepperUpgrade;
+	public int cashDoubleUpgrade;
+	public int chestLevel;
+	public bool wasInSale;
+	public bool flashUnlocked;
+	public long goldsInChest;
+	public int numKeys;
+	public long golds;
+	public float bestDistanceRift;
+	public float bestDistance;
+	public int numDoors;
+	public int rift;
+	public List<float> bonusPercentAppear1;
+	public List<float> bonusPercentAppear2;
+	public bool firstLaunch;
+	public float bestDistanceCumulated;
+	public int riftGummyColor1;
+	public int riftGummyColor2;
+	public ObscuredInt paparazziPepper;
+	public ObscuredInt fuelFajita;
+	public ObscuredInt chiliBomb;
+	public int willDoubleMoney;
+	public bool reachedBag;
+	public bool portalOpen;
+	public string currentSale;
+	public int recipePieces;
+	public bool firstTimedPinata;
+	public void PatchForWebGLFuck() { }
+}

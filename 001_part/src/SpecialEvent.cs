@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public enum SpecialEvent
+{
+	FirstPogoHit,
+	Ad,
+}

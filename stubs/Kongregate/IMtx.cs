@@ -1,0 +1,14 @@
+// Stand-in for Kongregate
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Kongregate
+{
+	public interface IMtx
+	{
+		void RequestUserItemList();
+		bool HasItem(string identifier);
+	}
+}

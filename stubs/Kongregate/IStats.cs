@@ -1,0 +1,13 @@
+// Stand-in for Kongregate
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Kongregate
+{
+	public interface IStats
+	{
+		void Submit(string statName, long value);
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for PlayFab
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PlayFab
+{
+	public class PlayFabError
+	{
+		public PlayFab.PlayFabErrorCode Error;
+		public string ErrorMessage;
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum HideFlags
+	{
+		HideInHierarchy,
+		HideInInspector,
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.SocialPlatforms
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface IAchievement
+	{
+	
+	}
+}

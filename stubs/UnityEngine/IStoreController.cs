@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.Purchasing
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine.Purchasing
+{
+	public interface IStoreController
+	{
+		ProductCollection products { get; }
+		void InitiatePurchase(Product product);
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Purchasing
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace UnityEngine.Purchasing
+{
+	public interface IStoreListener
+	{
+		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+		void OnInitializeFailed(InitializationFailureReason error);
+		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+		void OnPurchaseFailed(Product i, PurchaseFailureReason p);
+	}
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		A,
+		C,
+		E,
+		H,
+		T,
+	}
+}

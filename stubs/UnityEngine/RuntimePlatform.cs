@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXPlayer,
+		IPhonePlayer,
+		Android,
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class ScriptableObject : Object
+	{
+	
+	}
+}
