@@ -8,6 +8,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public GameObject() { }
+		public GameObject(string name) { }
 		public Transform transform { get; set; }
 		public GameObject gameObject { get; set; }
 		public int layer { get; set; }
