@@ -1,10 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A gameplay object placed along the run: its Puppet, and its x in the run.
+/// </summary>
 public class Base : MonoBehaviour
 {
-	public Puppet pup;
-	public float x;
+	public Puppet pup { get { return GetComponent<Puppet>(); } }
+	public float x { get { return transform.position.x; } }
 }

@@ -5,5 +5,13 @@ using UnityEngine;
 
 public static class DeviceID
 {
-	public static string id { get; set; }
+	public static string id
+	{
+		get
+		{
+			if (!PlayerPrefs.HasKey("deviceID"))
+				PlayerPrefs.SetString("deviceID", Guid.NewGuid().ToString("N"));
+			return PlayerPrefs.GetString("deviceID");
+		}
+	}
 }

@@ -5,5 +5,9 @@ using UnityEngine;
 
 public class DisplayItems : MonoBehaviour
 {
-	public void ShowLastBoss() { }
+	public void ShowLastBoss()
+	{
+		foreach(Transform item in gameObject.GetComponentsInChildren<Transform>(true))
+			if(item.parent == transform) item.gameObject.SetActive(item.name == "lastBoss");
+	}
 }

@@ -1,17 +1,66 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Starts, pauses and ends the runs. A run is the hero and a GameHelper made from their prefabs,
+/// with the menus hidden and the HUD shown (the pause button once the first launch's tutorial is done).
+/// </summary>
 public static class GameMaster
 {
-	public static bool ingame { get; set; }
-	public static void Initialize() { }
-	public static void BeginSession() { }
-	public static void EndSession() { }
-	public static void Pause() { }
-	public static void Resume() { }
-	public static void Restart() { }
-	public static PlayerStats playerStats { get; set; }
-	public static Puppet allPlaysPuppet { get; set; }
+	public static bool ingame { get; private set; }
+	public static PlayerStats playerStats { get; private set; }
+	public static Puppet allPlaysPuppet { get; private set; }
+
+	public static void Initialize()
+	{
+		allPlaysPuppet = new GameObject("allPlaysPuppet").AddComponent<Puppet>();
+	}
+
+	public static void BeginSession()
+	{
+		ingame = true;
+		playerStats = new PlayerStats();
+		Puppet.instantiate("GameHelper");
+		Puppet.instantiate("MainChar");
+		UI.caller.Call("hideEverything");
+		UI.ShowGroup("hud");
+		if (!SaveObject.Get<Progress>().firstLaunch)
+			UI.ShowGroup("pauseHud");
+		MainChar.instance.speedometer.SetMaxSpeed(CharacterStats.speedometer);
+		MainChar.instance.Launch(CharacterStats.launchPower);
+		PuppetMaster.gameState = GameState.Play;
+	}
+
+	public static void EndSession()
+	{
+		ingame = false;
+		PuppetMaster.gameState = GameState.pause;
+		if (MainChar.instance)
+			MainChar.instance.Remove();
+		if (GameHelper.instance)
+		{
+			GameHelper.instance.gameObject.SetActive(false);
+			Object.Destroy(GameHelper.instance.gameObject);
+		}
+		if (LastBoss.instance)
+			Object.Destroy(LastBoss.instance.gameObject);
+		Master.caller.Call("endGameplay");
+	}
+
+	public static void Restart()
+	{
+		EndSession();
+		BeginSession();
+	}
+
+	public static void Pause()
+	{
+		PuppetMaster.gameState = GameState.pause;
+		Master.caller.Call("PauseGame");
+	}
+
+	public static void Resume()
+	{
+		PuppetMaster.gameState = GameState.Play;
+		Master.caller.Call("ResumeGame");
+	}
 }

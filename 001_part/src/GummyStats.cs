@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// The boosts of the power-up gummies.
+/// </summary>
 public static class GummyStats
 {
-	public static float pogoVertical;
-	public static float pogoHorizontal;
+	public static float pogoVertical = 40;
+	public static float pogoHorizontal = 30;
 }

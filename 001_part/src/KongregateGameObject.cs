@@ -525,6 +525,7 @@ public class KongregateGameObject : MonoBehaviour , IStoreListener
 		if (rewarded) {
 			FPI.inst.afterAdCallback();
 			rewarded = false;
+			AudioController.SetCategoryVolume("BGM", 1);
 		} else {
 			AudioController.SetCategoryVolume("BGM", 1);
 		}
@@ -536,6 +537,7 @@ public class KongregateGameObject : MonoBehaviour , IStoreListener
 	}
 
 	void RewardedVideoAdOpenedEvent() {
+		PuppetMaster.CancelWaitToDo("noAdLa");
 		AudioController.SetCategoryVolume("BGM", 0);
 
 	}

@@ -76,9 +76,6 @@ public class Mission2
         {
             data.progress = value;
             Debug.Log(id+" Progress "+value);
-            // Checked on every set, even when the value did not change.
-            if (verification(this))
-                Achieved();
             if (data.state == Mission2State.achievement)
             {
                 if (MissionMaster2.UpdateAchievementCallback!=null) MissionMaster2.UpdateAchievementCallback(data);
@@ -86,6 +83,9 @@ public class Mission2
             {
                 caller.Call<Mission2Data>("UpdateProgress", data);
             }
+            // Checked on every set, even when the value did not change.
+            if (verification(this))
+                Achieved();
         }
     }
     

@@ -1,14 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// Stored in Mission2Data, so the order is fixed.
+/// </summary>
 public enum Mission2State
 {
-	locked,
-	available,
-	selected,
-	achievement,
-	accomplished,
-	finished,
+    locked,
+    available,
+    selected,
+    achievement,
+    accomplished,
+    finished
 }

@@ -5,5 +5,5 @@ using UnityEngine;
 
 public class MissionSave
 {
-	public List<Mission2Data> activeMissions;
+	public List<Mission2Data> activeMissions = new List<Mission2Data>();
 }

@@ -159,6 +159,7 @@ public static class PABM {
 		}
 
 		string bundle = GetBundleOfAsset(assetName);
+		if (bundle == string.Empty) { ContinueDownloadQueue(); return null; }
 
 		GameObject loadedObj = GetAssetFromCachedBundle(assetName, bundle);
 		if (loadedObj != null)

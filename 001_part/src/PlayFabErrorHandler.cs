@@ -5,5 +5,8 @@ using UnityEngine;
 
 public static class PlayFabErrorHandler
 {
-	public static void HandlePlayFabError(PlayFab.PlayFabError error) { }
+	public static void HandlePlayFabError(PlayFab.PlayFabError error)
+	{
+		Debug.LogError("PlayFab error " + error.Error + ": " + error.ErrorMessage);
+	}
 }

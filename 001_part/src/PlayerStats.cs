@@ -1,9 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>
+/// What happened in the current run.
+/// </summary>
 public class PlayerStats
 {
-	public List<SpecialEvent> specialEvents;
+	public List<SpecialEvent> specialEvents = new List<SpecialEvent>();
+	public List<string> stars = new List<string>();
+	public float distance;
 }

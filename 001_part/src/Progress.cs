@@ -6,7 +6,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public class Progress
 {
-	public float lastBossHealth;
+	public float lastBossHealth = LastBoss.bossHealth;
 	public bool isBarrelUnlocked;
 	public int maxStomp;
 	public int bounciness;
@@ -40,9 +40,9 @@ public class Progress
 	public float bestDistance;
 	public int numDoors;
 	public int rift;
-	public List<float> bonusPercentAppear1;
-	public List<float> bonusPercentAppear2;
-	public bool firstLaunch;
+	public List<float> bonusPercentAppear1 = new List<float>();
+	public List<float> bonusPercentAppear2 = new List<float>();
+	public bool firstLaunch = true;
 	public float bestDistanceCumulated;
 	public int riftGummyColor1;
 	public int riftGummyColor2;
@@ -52,8 +52,18 @@ public class Progress
 	public int willDoubleMoney;
 	public bool reachedBag;
 	public bool portalOpen;
-	public string currentSale;
+	public string currentSale = "";
 	public int recipePieces;
 	public bool firstTimedPinata;
-	public void PatchForWebGLFuck() { }
+
+	public void PatchForWebGLFuck()
+	{
+		if (bonusPercentAppear1 == null || bonusPercentAppear2 == null || bonusPercentAppear1.Count != bonusPercentAppear2.Count)
+		{
+			bonusPercentAppear1 = new List<float>();
+			bonusPercentAppear2 = new List<float>();
+		}
+		if (currentSale == null)
+			currentSale = "";
+	}
 }

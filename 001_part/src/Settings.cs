@@ -6,8 +6,8 @@ using UnityEngine;
 public class Settings
 {
 	public int quality;
-	public int language;
-	public float SFXVol;
-	public float BGMVol;
+	public int language = -1;
+	public float SFXVol = 1;
+	public float BGMVol = 1;
 	public bool pushNotifications;
 }

@@ -1,9 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A camera shake: offset swings between +amplitude and -amplitude and dies out over its frames.
+/// </summary>
 public class Shaker
 {
-	public void Shock(float arg1, Vector2 amplitude, int frames, float arg4) { }
+	public Vector2 offset;
+	Vector2 amplitude;
+	int frames;
+	int left;
+
+	public void Shock(float strength, Vector2 amplitude, int frames, float decay)
+	{
+		this.amplitude = amplitude;
+		this.frames = left = frames;
+	}
+
+	public void Update()
+	{
+		float k = left == 0 ? 0 : (left % 2 == 0 ? 1 : -1) * (float)left-- / frames;
+		offset = new Vector2(amplitude.x * k, amplitude.y * k);
+	}
 }

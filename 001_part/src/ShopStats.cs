@@ -5,5 +5,5 @@ using UnityEngine;
 
 public static class ShopStats
 {
-	public static int[] keysForChest;
+	public static int[] keysForChest = {0, 1, 3, 6, 10, 15, 21, 28, 36, 45};
 }

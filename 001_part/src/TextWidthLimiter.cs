@@ -1,9 +1,27 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>Wraps the TextMesh's text at spaces so that no line is wider than myWidth (a character counted as characterSize wide); 0 is no limit.</summary>
 public class TextWidthLimiter : MonoBehaviour
 {
 	public float myWidth;
+	TextMesh tm;
+	string lastText;
+
+	void Update()
+	{
+		if (!tm) tm = GetComponent<TextMesh>();
+		if (!tm || myWidth <= 0 || tm.text == lastText) return;
+		int max = Mathf.Max(1, (int)(myWidth / tm.characterSize));
+		string result = "", line = "";
+		foreach (string word in tm.text.Replace('\n', ' ').Split(' '))
+		{
+			if (line.Length > 0 && line.Length + 1 + word.Length > max)
+			{
+				result += line + "\n";
+				line = word;
+			}
+			else line = line.Length > 0 ? line + " " + word : word;
+		}
+		tm.text = lastText = result + line;
+	}
 }

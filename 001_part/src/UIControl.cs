@@ -1,9 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 public static class UIControl
 {
-	public static bool canControl { get; set; }
+	public static bool canControl { get; set; } = true;
 }

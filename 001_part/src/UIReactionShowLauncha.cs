@@ -5,5 +5,8 @@ using UnityEngine;
 
 public class UIReactionShowLauncha : MonoBehaviour
 {
-	public void OnClick() { }
+	public void OnClick()
+	{
+		GetComponentInChildren<MovieClip>().gotoAndPlay("show");
+	}
 }

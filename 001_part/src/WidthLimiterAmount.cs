@@ -1,8 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>The width a TextWidthLimiter gets instead of the text mesh's wrap width.</summary>
 public class WidthLimiterAmount : MonoBehaviour
 {
 	public float amount;

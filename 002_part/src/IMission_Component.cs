@@ -1,10 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public interface IMission_Component
-{
+/// <summary>
+/// A part of a mission stripe that MissionStripe finds among its children and keeps up to date.
+/// </summary>
+public interface IMission_Component {
 	void init(MissionStripe item);
 	void update();
 	void newMission();

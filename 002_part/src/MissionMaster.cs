@@ -608,7 +608,17 @@ public partial class MissionMaster {
 		achievementVOsList.Add(val);
 	}
 
+	/// <summary>
+	/// Gives a mission to every empty slot and, unless verify, to every slot whose mission is finished
+	/// or bought; missions in play and those still to be highlighted (finishedThisRun) stay.
+	/// </summary>
 	internal static void getNewMissions(bool verify = false) {
+		startStatic();
+		foreach (MissionSlot slot in slots) {
+			if (slot.mission == null || slot.mission.missionStatus == MissionStatus.noMission || (!verify && (slot.mission.missionStatus == MissionStatus.finished || slot.mission.missionStatus == MissionStatus.bought))) {
+				giveNewMissionToSlot(slot);
+			}
+		}
 	}
 
 	/// <summary>

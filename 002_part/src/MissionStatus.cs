@@ -1,10 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public enum MissionStatus
-{
+/// <summary>
+/// Saved as its number (MissionVO.serialize), so the order is fixed.
+/// </summary>
+public enum MissionStatus {
 	ready,
 	locked,
 	chosen,
@@ -14,5 +11,5 @@ public enum MissionStatus
 	disabled,
 	noMission,
 	achievement,
-	achievementFinished,
+	achievementFinished
 }

@@ -1,10 +1,9 @@
-// Stand-in for UnbiasedTime
+// Stand-in for the UnbiasedTime plug-in: the device clock, plus an offset the host or a test may set to move time on.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UnbiasedTime : MonoBehaviour
 {
-	public static DateTime Now { get; set; }
+	public static TimeSpan offset;
+	public static DateTime Now { get { return DateTime.Now + offset; } }
 }

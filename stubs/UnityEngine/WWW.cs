@@ -1,15 +1,58 @@
-// Stand-in for UnityEngine
+// Stand-in for UnityEngine.WWW, Caching and AssetBundle: a bundle is a local text file listing its asset names, one a line, cached by file name and version.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
 	public class WWW
 	{
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return default; }
-		public static string EscapeURL(string s) { return default; }
-		public string error { get; set; }
-		public AssetBundle assetBundle { get; set; }
+		internal static Dictionary<string, string[]> cache = new Dictionary<string, string[]>();
+		int readyFrame = Engine.frameCount + 1;
+
+		public string url { get; private set; }
+		/// <summary>From the next frame on.</summary>
+		public bool isDone { get { return Engine.frameCount >= readyFrame; } }
+		public string error { get; private set; }
+		public AssetBundle assetBundle { get; private set; }
+
+		/// <summary>The URL is a local path or a file: URL; a bundle of the same file name and version is answered from the cache, whatever the host.</summary>
+		public static WWW LoadFromCacheOrDownload(string url, int version)
+		{
+			var w = new WWW { url = url };
+			string key = Key(url, version);
+			string path = url.StartsWith("file:") ? new Uri(url).LocalPath : url;
+			if (!cache.ContainsKey(key) && File.Exists(path))
+				cache[key] = File.ReadAllLines(path).Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
+			if (cache.TryGetValue(key, out string[] names))
+				w.assetBundle = new AssetBundle { name = Path.GetFileName(path), names = names };
+			else
+				w.error = "Cannot load " + url;
+			return w;
+		}
+
+		internal static string Key(string url, int version) { return Path.GetFileName(url.Split('?')[0]) + "#" + version; }
+
+		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
+	}
+
+	public static class Caching
+	{
+		public static bool ready { get { return true; } }
+		public static bool IsVersionCached(string url, int version) { return WWW.cache.ContainsKey(WWW.Key(url, version)); }
+	}
+
+	public class AssetBundle : Object
+	{
+		internal string[] names;
+
+		/// <summary>A blank template GameObject named after the asset, when the bundle lists it.</summary>
+		public Object LoadAsset(string name, Type type)
+		{
+			return names.Contains(name) && type.IsAssignableFrom(typeof(GameObject)) ? new GameObject(name, true) : null;
+		}
+
+		public void Unload(bool unloadAllLoadedObjects) { names = new string[0]; }
 	}
 }

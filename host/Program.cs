@@ -1,0 +1,87 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+// Plays Unity's part: the boot scene's objects, the frames, and a player's typed commands.
+static class Program
+{
+	const int Settle = 150;
+
+	static void Main()
+	{
+		Engine.PlayerPrefsFile = Path.GetFullPath("save.prefs");
+		new GameObject("KongregateGameObject").AddComponent<KongregateGameObject>();
+		new GameObject("FPI").AddComponent<FPI>();
+		new GameObject("LoadAudioController").AddComponent<LoadAudioController>();
+		Engine.Focus(true);
+		Engine.Step(Settle);
+		string line;
+		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+		{
+			try
+			{
+				if (Run(line.Trim())) Engine.Step(Settle);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine((e.InnerException ?? e).ToString());
+			}
+		}
+	}
+
+	/// <summary>Runs one command; true when frames must follow for its waits and transitions.</summary>
+	static bool Run(string line)
+	{
+		string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0) return false;
+		string rest = line.Substring(a[0].Length).Trim();
+		switch (a[0])
+		{
+			case "click":
+				UIButton button = UI.Get<UIButton>(rest);
+				if (!button || !button.Click()) Console.WriteLine(button ? rest + " can't be clicked now" : "no button " + rest);
+				return true;
+			case "slide":
+				UI.Get<UISlider>(rest.Substring(0, rest.LastIndexOf(' '))).Slide(float.Parse(a[a.Length - 1], CultureInfo.InvariantCulture));
+				return true;
+			case "key":
+				Engine.Hold(a.Skip(1).Select(k => Enum.Parse<KeyCode>(k, true)).ToArray());
+				return true;
+			case "focus":
+				Engine.Focus(rest == "on");
+				return true;
+			case "pause":
+				Engine.Pause(rest == "on");
+				return true;
+			case "frames":
+				Engine.Step(int.Parse(rest));
+				return false;
+			case "screen":
+				PrintScreen();
+				return false;
+		}
+		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, frames N, screen, quit");
+		return false;
+	}
+
+	/// <summary>The renderer's stand-in: each shown page with its texts (and where they are) and its buttons.</summary>
+	static void PrintScreen()
+	{
+		foreach (UIPage page in UI.allPages.Where(p => p && p.gameObject.activeInHierarchy))
+		{
+			Console.WriteLine("[" + page.name + "]");
+			Component[] parts = page.GetComponentsInChildren<Component>().Where(c => c.GetComponentInParent<UIPage>() == page).ToArray();
+			foreach (Component c in parts)
+			{
+				string text = c is TextMesh ? ((TextMesh)c).text : c is tk2dTextMesh && !c.GetComponent<TextMesh>() ? ((tk2dTextMesh)c).text : null;
+				if (text != null)
+					Console.WriteLine("  " + c.name + ": \"" + text.Replace("\n", "\\n") + "\" at " + c.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + c.transform.position.y.ToString("0.#", CultureInfo.InvariantCulture));
+			}
+			string buttons = string.Join(", ", parts.OfType<UIButton>().Select(b => b.name));
+			if (buttons.Length > 0)
+				Console.WriteLine("  buttons: " + buttons);
+		}
+	}
+}

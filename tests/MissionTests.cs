@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class MissionTests
+{
+	[Fact]
+	public void AchievementIsAccomplishedWhenItsTriggersReachTheGoal()
+	{
+		List<float> reported = new List<float>();
+		System.Action<Mission2Data> gameCallback = MissionMaster2.UpdateAchievementCallback;
+		MissionMaster2.UpdateAchievementCallback = data => reported.Add(data.progress);
+		try
+		{
+			Mission2 kills = new Mission2("test_achiev_kills", "testKill", 3);
+			Mission2 best = new Mission2("test_achiev_best", "testBest", 10);
+			// as MissionMaster2.StartWithLoadedLists starts an achievement (level -1)
+			kills.state = best.state = Mission2State.achievement;
+
+			MissionMaster2.Increment("testKill");
+			MissionMaster2.Set("testBest", 4);
+			MissionMaster2.Set("testBest", 2);
+			MissionMaster2.Increment("testKill", 2);
+			MissionMaster2.Increment("testKill");
+
+			Assert.Equal(Mission2State.accomplished, kills.state);
+			Assert.Equal(3f, kills.progress);
+			Assert.Equal(Mission2State.achievement, best.state);
+			Assert.Equal(4f, best.progress);
+			Assert.Equal(new[] { 1f, 4f, 4f }, reported.GetRange(0, 3));
+		}
+		finally
+		{
+			MissionMaster2.UpdateAchievementCallback = gameCallback;
+		}
+	}
+
+	[Fact]
+	public void MissionSlotsAreFilledAdvancedSavedAndLoaded()
+	{
+		// the slots are built once (MissionMaster.startStatic): two fresh ones, whether a booted game built them before
+		MissionMaster.slotsCount = 2;
+		MissionMaster.slots = new[] { new MissionSlot(), new MissionSlot() };
+		MissionVO jumps = new MissionVO("testJumps", "testJump", 1, "Jump 3 times", 3, 50);
+		MissionVO bigJumps = new MissionVO("testJumps", "testBigJump", 2, "Jump high 5 times", 5, 80);
+		MissionVO coins = new MissionVO("testCoins", "testCoin", 1, "Get 10 coins", 10, 40);
+		AchievementVO rich = new AchievementVO("test_achiev_rich", "testCoin", "Get 20 coins", 20);
+		new AchievementSlot(rich);
+
+		MissionMaster.startMissions();
+		MissionSlot jumpSlot = MissionMaster.getMissionSlotFromTrigger("testJump");
+		Assert.NotNull(jumpSlot);
+		Assert.Same(coins, MissionMaster.getMissionByGroup("testCoins"));
+		Assert.Equal(MissionStatus.ready, bigJumps.missionStatus);
+
+		MissionMaster.call("testJump");
+		MissionMaster.call("testJump");
+		MissionMaster.call("testJump");
+		MissionMaster.incrementMission("testCoin", 4);
+		Assert.Equal(MissionStatus.finishedThisRun, jumps.missionStatus);
+		Assert.Equal(MissionStatus.chosen, coins.missionStatus);
+		Assert.Equal(4, rich.advancement);
+
+		MissionMaster.save();
+		MissionMaster.incrementMission("testCoin", 3);
+		MissionMaster.startMissions();
+
+		Assert.Same(jumps, jumpSlot.mission);
+		Assert.Equal(3, jumps.advancement);
+		Assert.Equal(MissionStatus.finishedThisRun, jumps.missionStatus);
+		Assert.Equal(4, coins.advancement);
+		Assert.Equal(MissionStatus.chosen, coins.missionStatus);
+		Assert.Equal(4, rich.advancement);
+		Assert.Equal(MissionStatus.achievement, rich.missionStatus);
+	}
+}

@@ -1,0 +1,70 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+public class PurchaseTests
+{
+	[Fact]
+	public void BuyingTheSuperPinataShowsThePriceAndIsRefusedUnpaidWithNothingGranted()
+	{
+		Boot.Game();
+		KongStats stats = SaveObject.Get<KongStats>();
+		int superPinatas = stats.nSP, n = KongregateAPI.GetAPI().events.Count;
+
+		FPI.inst.PopupBuySuperPinata(null);
+		Engine.Step(30);
+		Assert.Equal(KongregateGameObject.instance.prices["t06_superpinatas"], UI.Get("textDynamicForPinataBuy", true).GetComponent<TextMesh>().text);
+		UI.Get<UIButton>("bt_buySuperPinata").Click();
+		Engine.Step(30);
+
+		var finish = Assert.Single(KongregateAPI.GetAPI().events.Skip(n), e => e.name.StartsWith("purchase_finish"));
+		Assert.StartsWith("purchase_finish FAIL ", finish.name);
+		Assert.Equal("PaymentDeclined", finish.fields["fail_reason"]);
+		Assert.False(stats.sp);
+		Assert.Equal(superPinatas, stats.nSP);
+		Assert.False(UI.GetPage("pop_buySuper").isShown);
+	}
+
+	[Fact]
+	public void APurchaseTheStoreLetsThroughSetsTheSuperPinataFlagAndSaves()
+	{
+		Boot.Game();
+		KongStats stats = SaveObject.Get<KongStats>();
+
+		Assert.Equal(PurchaseProcessingResult.Complete, UnityPurchasing.CompletePurchaseForTest("t06_superpinatas"));
+
+		Assert.True(stats.sp);
+		Assert.Contains("\"sp\":true", PlayerPrefs.GetString("_save_player.KongStats"));
+		Assert.StartsWith("purchase_finish SUCCESS ", KongregateAPI.GetAPI().events.Last().name);
+		stats.sp = false;
+		SaveObject.Save();
+	}
+
+	[Fact]
+	public void WatchingTheAdForThreePinatasGivesThreeAndTheMusicComesBack()
+	{
+		Boot.Game();
+		KongStats stats = SaveObject.Get<KongStats>();
+		Progress prog = SaveObject.Get<Progress>();
+		bool firstTimed = prog.firstTimedPinata, block = FPI.inst.blockNextDebrief;
+		System.Action finish = FPI.inst.loto.finishPinataCallback;
+		stats.nP = 0;
+
+		FPI.inst.ThreePinatasAd(null);
+		Engine.Step(1);
+		Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
+		Engine.Step(30);
+
+		Assert.Equal(3, stats.nP);
+		Assert.Equal(1f, AudioController.categoryVolumes["BGM"]);
+		Assert.True(UI.GetPage("pop_getPinata").isShown);
+		stats.nP = 0;
+		prog.firstTimedPinata = firstTimed;
+		FPI.inst.blockNextDebrief = block;
+		FPI.inst.loto.finishPinataCallback = finish;
+		UI.GetPage("pop_getPinata").Hide();
+		SaveObject.Save();
+		Engine.Step(30);
+	}
+}

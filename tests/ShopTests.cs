@@ -1,0 +1,91 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	static void Click(string button)
+	{
+		UI.Get<UIButton>(button).Click();
+		Engine.Step(30);
+	}
+
+	[Fact]
+	public void ABoughtPinataIsHitOpenAndGivesItsConsumablesOnce()
+	{
+		Boot.Game();
+		if (GameMaster.ingame)
+			FPI.inst.EndGame();
+		KongStats stats = SaveObject.Get<KongStats>();
+		Progress prog = SaveObject.Get<Progress>();
+		stats.nP = stats.nSP = 0;
+		stats.sp = false;
+		int peppers = prog.paparazziPepper, doublers = prog.willDoubleMoney;
+		int calls = 0;
+
+		FPI.inst.pinataPack1(null);
+		FPI.inst.loto.finishPinataCallback = () => calls++;
+		Assert.True(UI.GetPage("pop_getPinata").isShown);
+		Click("bt_beginPinata");
+		Assert.Equal(0, stats.nP);
+		Assert.True(Loto.pinataShown);
+		for (int i = 0; i < Loto.hitsToOpen; i++)
+			Click("bt_hitPinata");
+		FPI.inst.HideMe(UI.Get<UIItem>("bt_finishPinata"));
+		Assert.True(UI.GetPage("pop_getPinata").isShown);
+		Click("bt_finishPinata");
+
+		Assert.False(Loto.pinataShown || UI.GetPage("pop_getPinata").isShown);
+		Assert.Equal(peppers + Loto.prize, (int)prog.paparazziPepper);
+		Assert.Equal(doublers + Loto.prize, prog.willDoubleMoney);
+		Assert.Equal(1, calls);
+		Assert.Contains("\"paparazziPepper\":" + (peppers + Loto.prize), PlayerPrefs.GetString("_save_player.Progress"));
+	}
+
+	[Fact]
+	public void TheChestFillsWithRealTimeAndCollectingAddsItsGold()
+	{
+		Boot.Game();
+		Progress prog = SaveObject.Get<Progress>();
+		prog.chestLevel = 2;
+		FPI.inst.GetChestMoney2(null);
+		long golds = prog.golds;
+
+		FPI.inst.AddTime(null);
+		RealTimeClock.instance.UpdateTimeInside();
+		long expected = RealTimeClock.chestMax * 4 / 6;
+		Assert.InRange((long)prog.goldsInChest, expected - 20, expected + 20);
+		long inChest = prog.goldsInChest;
+
+		FPI.inst.GetChestMoney2(null);
+		Assert.Equal(golds + inChest, prog.golds);
+		Assert.Equal(0, (long)prog.goldsInChest);
+	}
+
+	[Fact]
+	public void KeysRaiseTheChestAtTheCountsOfTheKeyTable()
+	{
+		Boot.Game();
+		Progress prog = SaveObject.Get<Progress>();
+		prog.chestLevel = 0;
+		prog.numKeys = ShopStats.keysForChest[1];
+		FPI.inst.OnSpawnKeyFinished();
+		Assert.Equal(1, prog.chestLevel);
+		Assert.Equal("0 / " + (ShopStats.keysForChest[2] - ShopStats.keysForChest[1]), UI.Get<tk2dTextMesh>("KeyText1").text);
+
+		FPI.inst.ShowChest(null);
+		Assert.True(UI.GetPage("pop_chestNeedMoreKeys").isShown);
+
+		prog.numKeys = ShopStats.keysForChest[2];
+		Puppet.instantiate("KeyForChest", new Vector3(0, 0, -400));
+		Engine.Step(90);
+		Assert.Equal(2, prog.chestLevel);
+		Assert.True(UI.GetPage("pop_pinataTimeUnlocked").isShown);
+
+		prog.chestLevel = ShopStats.keysForChest.Length - 1;
+		Master.caller.Call("updateUpgradeChest");
+		Assert.Equal("max", UI.Get<tk2dTextMesh>("KeyText1").text);
+		Assert.False(FPI.inst.ChestCanBeUpgraded());
+		prog.chestLevel = 2;
+	}
+}
