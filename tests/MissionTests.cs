@@ -7,6 +7,11 @@ public class MissionTests
 	[Fact]
 	public void AchievementIsAccomplishedWhenItsTriggersReachTheGoal()
 	{
+		// the game's achievements (FPI.StartMissions) write into the saved list, also after the save is reloaded
+		Boot.Game();
+		SaveObject.Load();
+		Assert.Contains(MissionMaster2.Get("achiev_04_title").data, SaveObject.Get<MissionSave>().activeMissions);
+
 		List<float> reported = new List<float>();
 		System.Action<Mission2Data> gameCallback = MissionMaster2.UpdateAchievementCallback;
 		MissionMaster2.UpdateAchievementCallback = data => reported.Add(data.progress);

@@ -47,19 +47,27 @@ public class ShopTests
 	{
 		Boot.Game();
 		Progress prog = SaveObject.Get<Progress>();
+		Times times = SaveObject.Get<Times>();
 		prog.chestLevel = 2;
-		FPI.inst.GetChestMoney2(null);
+		FPI.inst.ShowChest(null);
+		UI.GetPage("sc_timedPinatas").Show();
+		FPI.inst.GetChestMoney(null);
 		long golds = prog.golds;
+		times.pinataReady = false;
 
 		FPI.inst.AddTime(null);
-		RealTimeClock.instance.UpdateTimeInside();
+		Engine.Step(60);
 		long expected = RealTimeClock.chestMax * 4 / 6;
 		Assert.InRange((long)prog.goldsInChest, expected - 20, expected + 20);
+		Assert.Equal(prog.goldsInChest.ToString(), UI.Get<tk2dTextMesh>("chestMoney").text);
+		Assert.Equal("pinata ready", UI.Get<tk2dTextMesh>("pinataTime").text);
 		long inChest = prog.goldsInChest;
 
-		FPI.inst.GetChestMoney2(null);
+		Click("bt_getChestMoney");
+		Click("bt_chestNoAd");
 		Assert.Equal(golds + inChest, prog.golds);
-		Assert.Equal(0, (long)prog.goldsInChest);
+		Assert.Equal("0", UI.Get<tk2dTextMesh>("chestMoney").text);
+		Assert.Contains("\"goldsInChest\":0,", PlayerPrefs.GetString("_save_player.Progress"));
 	}
 
 	[Fact]

@@ -45,11 +45,13 @@ public static class SaveObject
 	{
 		if (slot != null)
 			SaveObject.slot = slot;
+		MissionSave missions = Get<MissionSave>();
 		foreach (Type type in sectionTypes)
 		{
 			string key = Key(type);
 			sections[type] = PlayerPrefs.HasKey(key) ? JsonSerializer.Deserialize(PlayerPrefs.GetString(key), type, json) : Activator.CreateInstance(type);
 		}
+		KeepMissions(missions);
 		Refresh();
 	}
 
@@ -73,10 +75,19 @@ public static class SaveObject
 
 	public static void NewGame()
 	{
+		MissionSave missions = Get<MissionSave>();
 		foreach (Type type in sectionTypes)
 			sections[type] = Activator.CreateInstance(type);
+		KeepMissions(missions);
 		Save();
 		Refresh();
+	}
+
+	/// <summary>Once FPI.StartMissions has started the achievements (and set the callback), they write into the MissionSave they were given: a reload or a new game keeps it.</summary>
+	static void KeepMissions(MissionSave missions)
+	{
+		if (MissionMaster2.UpdateAchievementCallback != null)
+			sections[typeof(MissionSave)] = missions;
 	}
 
 	public static void SetRefreshCallback(Action callback)

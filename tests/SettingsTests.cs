@@ -1,0 +1,63 @@
+using Assets.SimpleAndroidNotifications;
+using I2.Loc;
+using UnityEngine;
+using Xunit;
+
+public class SettingsTests
+{
+	static void Click(string button)
+	{
+		UI.Get<UIButton>(button).Click();
+		Engine.Step(30);
+	}
+
+	[Fact]
+	public void ALanguageSwapsTheFontAndBackTheSlidersSaveVolumesAndPushNotificationsScheduleAndCancel()
+	{
+		Boot.Game();
+		Settings settings = SaveObject.Get<Settings>();
+		string lang = LocalizationManager.CurrentLanguage;
+		float sfx = settings.SFXVol, bgm = settings.BGMVol;
+		bool push = settings.pushNotifications;
+		FPI.inst.ShowSettings(null);
+		Engine.Step(30);
+		Assert.Equal(bgm, UI.Get<UISlider>("BGMSlider").percent);
+		GameObject title = UI.GetPage("sc_settings").transform.FindChild("title").gameObject;
+		Renderer shader = UI.Get("bt_pushNoti").transform.FindChild("shader").GetComponent<Renderer>();
+
+		Click("btChangeLanguageJapanese");
+		Assert.Equal("Japanese", LocalizationManager.CurrentLanguage);
+		Assert.Equal(7, settings.language);
+		Assert.Equal("Arial.ttf", title.GetComponent<TextMesh>().font.name);
+		Assert.Equal("settings", title.GetComponent<TextMesh>().text);
+		Assert.False(title.GetComponent<MeshFilter>());
+		Click("btChangeLanguageFrench");
+		Assert.Equal(1, settings.language);
+		Assert.False(title.GetComponent<TextMesh>());
+		Assert.True(title.GetComponent<MeshFilter>());
+		Assert.Equal("settings", title.GetComponent<tk2dTextMesh>().text);
+
+		UI.Get<UISlider>("SFXSlider").Slide(30);
+		UI.Get<UISlider>("BGMSlider").Slide(60);
+		Assert.Equal(0.3f, settings.SFXVol, 3);
+		Assert.Equal(0.6f, AudioController.categoryVolumes["BGMMaster"], 3);
+
+		if (push)
+			Click("bt_pushNoti");
+		Click("bt_pushNoti");
+		Assert.True(settings.pushNotifications);
+		Assert.False(shader.enabled);
+		Assert.Equal("Free piñata ready!", NotificationManager.scheduled[NotificationManager.scheduled.Count - 1].text);
+		Click("bt_pushNoti");
+		Assert.True(shader.enabled);
+		Assert.Empty(NotificationManager.scheduled);
+
+		if (push)
+			Click("bt_pushNoti");
+		Click("btChangeLanguage" + lang);
+		UI.Get<UISlider>("SFXSlider").Slide(sfx * 100);
+		UI.Get<UISlider>("BGMSlider").Slide(bgm * 100);
+		Click("bt_closeSettings");
+		Assert.False(UI.GetPage("sc_settings").isShown);
+	}
+}
