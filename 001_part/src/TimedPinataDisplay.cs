@@ -5,6 +5,7 @@ public class TimedPinataDisplay : MonoBehaviour
 	void Awake()
 	{
 		Master.caller.Listen<float>("UpdatePinataTime", UpdatePinataTime);
+		EnableButtons();
 	}
 
 	void OnDestroy()
@@ -14,10 +15,15 @@ public class TimedPinataDisplay : MonoBehaviour
 
 	void UpdatePinataTime(float timeLeft)
 	{
+		GetComponent<tk2dTextMesh>().text = SaveObject.Get<Times>().pinataReady ? "pinata ready" : UI.Timify((int)timeLeft);
+		EnableButtons();
+	}
+
+	void EnableButtons()
+	{
 		bool ready = SaveObject.Get<Times>().pinataReady;
-		GetComponent<tk2dTextMesh>().text = ready ? "pinata ready" : UI.Timify((int)timeLeft);
-		UI.Get<UIButton>("bt_singlePinata").available = ready;
-		UI.Get<UIButton>("bt_threePinatasAd").available = ready;
+		transform.parent.FindChild("bt_singlePinata").GetComponent<UIButton>().available = ready;
+		transform.parent.FindChild("bt_threePinatasAd").GetComponent<UIButton>().available = ready;
 	}
 
 	public void Show()
