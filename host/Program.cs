@@ -31,7 +31,7 @@ static class Program
 		}
 	}
 
-	/// <summary>Runs one command; true when frames must follow for its waits and transitions.</summary>
+	/// <summary>Runs one command; true when frames must follow for its waits and transitions (none while the app is paused).</summary>
 	static bool Run(string line)
 	{
 		string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -54,7 +54,7 @@ static class Program
 				return true;
 			case "pause":
 				Engine.Pause(rest == "on");
-				return true;
+				return rest != "on";
 			case "frames":
 				Engine.Step(int.Parse(rest));
 				return false;

@@ -26,7 +26,9 @@ public class MenuFlowTests
 		Click("bt_start", 5);
 		Assert.True(Shown("Transition"));
 		Assert.False(UIControl.canControl);
-		Engine.Step(150);
+		Engine.Step(40);
+		Assert.False(Shown("Transition") || UIControl.canControl);
+		Engine.Step(110);
 		Assert.True(Shown("sc_mainBG") && Shown("sc_shop") && FPI.shopShown);
 		Assert.False(Shown("Transition") || Shown("sc_titleScreen"));
 		Assert.True(UIControl.canControl);
@@ -37,6 +39,7 @@ public class MenuFlowTests
 		Assert.False(Shown("opponentShop"));
 
 		Click("bt_settings");
+		Assert.True(UI.Get("tabMainchar").transform.FindChild("selected").GetComponent<Renderer>().enabled);
 		Click("bt_Restart");
 		Click("bt_reallyReset");
 		Assert.True(Shown("sc_titleScreen"));

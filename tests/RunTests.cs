@@ -47,6 +47,19 @@ public class RunTests
 		Assert.True(speed.scale.x > scale);
 	}
 
+	[Fact]
+	public void APauseHoldsTheRunsEndUntilResumed()
+	{
+		MainChar hero = NewRun();
+		StepUntil(() => hero.generalSpeed <= 0);
+		FPI.inst.CallPause(null);
+		Engine.Step(120);
+		Assert.False(UI.GetPage("sc_debrief").isShown);
+		FPI.inst.ResumeGame(null);
+		Engine.Step(70);
+		Assert.True(UI.GetPage("sc_debrief").isShown);
+	}
+
 	static bool Pogo(int taps)
 	{
 		MainChar hero = NewRun();

@@ -8,8 +8,6 @@ public class Caller
 {
 	Dictionary<string, List<Delegate>> listeners = new Dictionary<string, List<Delegate>>();
 
-	public Caller() { }
-
 	void Add(string name, Delegate callback)
 	{
 		List<Delegate> list;

@@ -2075,10 +2075,10 @@ public class FPI : MonoBehaviour
 	{
 		bool inSale = SaveObject.Get<Progress>().currentSale == "t06_superpinatas";
 		
+		KongregateGameObject.instance.SetStoreAnalytics("timed pinata screen", "permanent premium");
 		if(inSale)KongregateGameObject.instance.BuySomething("t02_superpinatas_flash");
 		else KongregateGameObject.instance.BuySomething("t06_superpinatas");
 		
-		KongregateGameObject.instance.SetStoreAnalytics("timed pinata screen", "permanent premium");
 		HideMe(itm);
 	}
 	
@@ -2175,7 +2175,7 @@ public class FPI : MonoBehaviour
 	{
 		Assets.SimpleAndroidNotifications.NotificationManager.SendWithAppIcon(
 			System.TimeSpan.FromSeconds( //time before call
-				SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas* 60 * 60), //time of call starting point!        
+				SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas* 60 * 60 - SaveObject.Get<Times>().now), //time of call starting point!        
 			"Burrito Bison Launcha Libre", //tittle
 			"Free piñata ready!",
 			new Color(0.81f, 0.15f, 0.15f), 
@@ -2252,7 +2252,7 @@ public class FPI : MonoBehaviour
 		SaveObject.Get<Settings>().pushNotifications = true;
 		UI.Get<UIButton>("bt_pushNoti").transform.FindChild("shader").GetComponent<Renderer>().enabled = false;
 		Debug.Log("Enabling Push Notifications, Set time IF CHEST LVL >= 2 ("+SaveObject.Get<Progress>().chestLevel+") " +
-		          "...time left before free pinata = "+(SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas * 60 * 60));
+		          "...time left before free pinata = "+(SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas * 60 * 60 - SaveObject.Get<Times>().now));
 		
 		SendPushNotification();
 	}

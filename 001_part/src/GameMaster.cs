@@ -28,6 +28,7 @@ public static class GameMaster
 		MainChar.instance.speedometer.SetMaxSpeed(CharacterStats.speedometer);
 		MainChar.instance.Launch(CharacterStats.launchPower);
 		PuppetMaster.gameState = GameState.Play;
+		MissionMaster.beginGameplay();
 	}
 
 	public static void EndSession()
@@ -44,6 +45,7 @@ public static class GameMaster
 		if (LastBoss.instance)
 			Object.Destroy(LastBoss.instance.gameObject);
 		Master.caller.Call("endGameplay");
+		FPI.ResetSelectionInShop();
 	}
 
 	public static void Restart()

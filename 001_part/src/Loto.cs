@@ -14,8 +14,6 @@ public class Loto
 	bool isSuper;
 	int hitsLeft;
 
-	public Loto() { }
-
 	static PinataPage page { get { return UI.Get<PinataPage>("pop_getPinata"); } }
 
 	public void BeginPinata(bool isSuper)
@@ -23,7 +21,7 @@ public class Loto
 		this.isSuper = isSuper;
 		KongStats stats = SaveObject.Get<KongStats>();
 		if(isSuper && stats.nSP > 0) stats.nSP--;
-		else stats.nP--;
+		else if(stats.nP > 0) stats.nP--;
 		hitsLeft = hitsToOpen;
 		pinataShown = true;
 		page.Display("pinataHit");

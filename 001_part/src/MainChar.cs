@@ -101,6 +101,7 @@ public class MainChar : MonoBehaviour
 		else
 			prog.bestDistanceRift = Mathf.Max(prog.bestDistanceRift, x);
 		FPI.saveMe = true;
+		UI.HideGroup("pauseHud");
 		FPI.inst.ShowDebrief();
 	}
 

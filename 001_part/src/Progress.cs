@@ -21,11 +21,11 @@ public class Progress
 	public int cakecarver;
 	public int luck;
 	public int curOpponent;
-	public int opponent1;
-	public int opponent2;
-	public int opponent3;
-	public int opponent4;
-	public int opponent5;
+	public int opponent1 = 1;
+	public int opponent2 = 1;
+	public int opponent3 = 1;
+	public int opponent4 = 1;
+	public int opponent5 = 1;
 	public int fuelFajitaUpgrade;
 	public int chiliBombUpgrade;
 	public int paparazziPepperUpgrade;
@@ -42,6 +42,7 @@ public class Progress
 	public int rift;
 	public List<float> bonusPercentAppear1 = new List<float>();
 	public List<float> bonusPercentAppear2 = new List<float>();
+	public List<string> recipesUnlocked = new List<string>();
 	public bool firstLaunch = true;
 	public float bestDistanceCumulated;
 	public int riftGummyColor1;

@@ -117,9 +117,12 @@ public class Puppet : MonoBehaviour
 		return job.state == GameState.Generic || job.state == PuppetMaster.gameState;
 	}
 
+	/// <summary>
+	/// An object's jobs run in game time: they hold while the game is paused, unless unscaled.
+	/// </summary>
 	public void WaitToDo(Action act, int delay, string id = null, UpdatePhase phase = UpdatePhase.Update)
 	{
-		AddWait(act, delay, id, GameState.Generic);
+		AddWait(act, delay, id, phase == UpdatePhase.unscaled ? GameState.Generic : GameState.Play);
 	}
 
 	public void CancelWaitToDo(string id)
@@ -129,12 +132,12 @@ public class Puppet : MonoBehaviour
 
 	public void SetUpdate(Action act, string id)
 	{
-		AddUpdate(act, id, GameState.Generic, 0);
+		AddUpdate(act, id, GameState.Play, 0);
 	}
 
 	public void SetLimitedUpdate(Action act, string id, int count = 0)
 	{
-		AddUpdate(act, id, GameState.Generic, count);
+		AddUpdate(act, id, GameState.Play, count);
 	}
 
 	public void CancelUpdate(string id)

@@ -18,7 +18,6 @@ public static class PuppetMaster
 			if (!_runner)
 			{
 				GameObject go = new GameObject("PuppetMaster");
-				go.hideFlags = HideFlags.HideInHierarchy;
 				UnityEngine.Object.DontDestroyOnLoad(go);
 				_runner = go.AddComponent<Puppet>();
 			}

@@ -7,7 +7,6 @@ public class RecipeThumb : MonoBehaviour
 {
 	public string myRecipe;
 	public int pieces = 1;
-	static List<string> unlocked = new List<string>();
 
 	void Awake()
 	{
@@ -17,14 +16,14 @@ public class RecipeThumb : MonoBehaviour
 	public void UnlockMe()
 	{
 		if(SaveObject.Get<Progress>().recipePieces < pieces) return;
-		unlocked.Add(myRecipe);
+		SaveObject.Get<Progress>().recipesUnlocked.Add(myRecipe);
 		MissionMaster2.Increment("recipeUnlocked");
 		UpdateMe();
 	}
 
 	void UpdateMe()
 	{
-		bool isUnlocked = unlocked.Contains(myRecipe);
+		bool isUnlocked = SaveObject.Get<Progress>().recipesUnlocked.Contains(myRecipe);
 		foreach(UIButton button in gameObject.GetComponentsInChildren<UIButton>(true))
 			button.gameObject.SetActive(button.onClick == "openRecipe" ? isUnlocked : !isUnlocked);
 	}

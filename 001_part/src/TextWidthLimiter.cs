@@ -7,10 +7,14 @@ public class TextWidthLimiter : MonoBehaviour
 	TextMesh tm;
 	string lastText;
 
+	void Awake()
+	{
+		tm = GetComponent<TextMesh>();
+	}
+
 	void Update()
 	{
-		if (!tm) tm = GetComponent<TextMesh>();
-		if (!tm || myWidth <= 0 || tm.text == lastText) return;
+		if (myWidth <= 0 || tm.text == lastText) return;
 		int max = Mathf.Max(1, (int)(myWidth / tm.characterSize));
 		string result = "", line = "";
 		foreach (string word in tm.text.Replace('\n', ' ').Split(' '))

@@ -21,9 +21,12 @@ public class TimedPinataDisplay : MonoBehaviour
 
 	void EnableButtons()
 	{
-		bool ready = SaveObject.Get<Times>().pinataReady;
+		bool ready = SaveObject.Get<Times>().pinataReady, noAd = SaveObject.Get<KongStats>().na;
 		transform.parent.FindChild("bt_singlePinata").GetComponent<UIButton>().available = ready;
-		transform.parent.FindChild("bt_threePinatasAd").GetComponent<UIButton>().available = ready;
+		Transform ad = transform.parent.FindChild("bt_threePinatasAd"), free = transform.parent.FindChild("bt_threePinatasNoAd");
+		ad.GetComponent<UIButton>().available = free.GetComponent<UIButton>().available = ready;
+		ad.gameObject.SetActive(!noAd);
+		free.gameObject.SetActive(noAd);
 	}
 
 	public void Show()

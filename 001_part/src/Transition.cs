@@ -5,22 +5,17 @@ using UnityEngine;
 
 public class Transition : UIPage
 {
-	public int closeFrames = 20;
-	public int openFrames = 20;
+	const int closeFrames = 20;
+	const int openFrames = 20;
 
-	/// <summary>Closes the portal with controls off, runs the action behind it, then opens and hides it and gives controls back.</summary>
+	/// <summary>Closes the portal, runs the action behind it, then opens and hides it (FPI.TransitTo turns the controls off and on).</summary>
 	public void TransitTo(Action afterPortalDisappears)
 	{
 		Show();
-		UIControl.canControl = false;
 		PuppetMaster.WaitToDo(() =>
 		{
 			afterPortalDisappears();
-			PuppetMaster.WaitToDo(() =>
-			{
-				Hide();
-				UIControl.canControl = true;
-			}, openFrames, null, GameState.Generic, 0, UpdatePhase.unscaled);
+			PuppetMaster.WaitToDo(() => Hide(), openFrames, null, GameState.Generic, 0, UpdatePhase.unscaled);
 		}, closeFrames, null, GameState.Generic, 0, UpdatePhase.unscaled);
 	}
 }

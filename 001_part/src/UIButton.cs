@@ -28,7 +28,7 @@ public class UIButton : UIItem
 		foreach (UIButton button in transform.parent.GetComponentsInChildren<UIButton>())
 		{
 			Transform selected = button.transform.FindChild("selected");
-			if (selected) selected.GetComponent<Renderer>().enabled = button == this;
+			if (selected && button.transform.parent == transform.parent) selected.GetComponent<Renderer>().enabled = button == this;
 		}
 		UI.React(this, onClick);
 		return true;

@@ -14,7 +14,7 @@ public class KongregateAPI : IMtx, IMobile, IAnalytics, IServices, IStats
 	bool ready;
 	string listenerObject, listenerMethod;
 	Queue<string> pending = new Queue<string>();
-	public Func<Dictionary<string, object>> commonProps;
+	Func<Dictionary<string, object>> commonProps;
 
 	public static KongregateAPI Initialize(long gameId, string apiKey)
 	{

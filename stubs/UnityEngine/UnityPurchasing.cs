@@ -12,7 +12,6 @@ namespace UnityEngine.Purchasing
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
 	}
 
 	public enum PurchaseFailureReason
@@ -65,7 +64,6 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public string id { get; set; }
-		public ProductType type { get; set; }
 	}
 
 	public class ProductMetadata
@@ -100,7 +98,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new ProductDefinition { id = id, type = type });
+			products.Add(new ProductDefinition { id = id });
 			return this;
 		}
 	}
