@@ -29,6 +29,7 @@ static class Program
 				Console.WriteLine((e.InnerException ?? e).ToString());
 			}
 		}
+		Engine.Pause(true);
 	}
 
 	/// <summary>Runs one command; true when frames must follow for its waits and transitions (none while the app is paused).</summary>

@@ -41,6 +41,9 @@ public class SettingsTests
 		UI.Get<UISlider>("BGMSlider").Slide(60);
 		Assert.Equal(0.3f, settings.SFXVol, 3);
 		Assert.Equal(0.6f, AudioController.categoryVolumes["BGMMaster"], 3);
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Assert.Contains("\"SFXVol\":0.3", PlayerPrefs.GetString("_save_player.Settings"));
 
 		if (push)
 			Click("bt_pushNoti");

@@ -21,6 +21,16 @@ public static class SaveObject
 	static string slot = "";
 	static Action refreshCallback;
 
+	/// <summary>Writes the save when the app goes to the background, as a device may close it from there.</summary>
+	class SaveOnPause : MonoBehaviour
+	{
+		void OnApplicationPause(bool paused)
+		{
+			if (paused)
+				Save();
+		}
+	}
+
 	static SaveObject()
 	{
 		foreach (Type type in sectionTypes)
@@ -37,6 +47,9 @@ public static class SaveObject
 		if (name == saveName)
 			return false;
 		saveName = name;
+		GameObject go = new GameObject("SaveObject");
+		UnityEngine.Object.DontDestroyOnLoad(go);
+		go.AddComponent<SaveOnPause>();
 		Load();
 		return true;
 	}
