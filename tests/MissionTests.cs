@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,9 +44,9 @@ public class MissionTests
 	[Fact]
 	public void MissionSlotsAreFilledAdvancedSavedAndLoaded()
 	{
-		// the slots are built once (MissionMaster.startStatic): two fresh ones, whether a booted game built them before
-		MissionMaster.slotsCount = 2;
-		MissionMaster.slots = new[] { new MissionSlot(), new MissionSlot() };
+		// the slots are built once (MissionMaster.startStatic): three fresh ones (a stripe each on sc_missions), whether a booted game built them before
+		MissionMaster.slotsCount = 3;
+		MissionMaster.slots = new[] { new MissionSlot(), new MissionSlot(), new MissionSlot() };
 		MissionVO jumps = new MissionVO("testJumps", "testJump", 1, "Jump 3 times", 3, 50);
 		MissionVO bigJumps = new MissionVO("testJumps", "testBigJump", 2, "Jump high 5 times", 5, 80);
 		MissionVO coins = new MissionVO("testCoins", "testCoin", 1, "Get 10 coins", 10, 40);
@@ -77,5 +78,36 @@ public class MissionTests
 		Assert.Equal(MissionStatus.chosen, coins.missionStatus);
 		Assert.Equal(4, rich.advancement);
 		Assert.Equal(MissionStatus.achievement, rich.missionStatus);
+
+		// the debrief shows the run's missions on a page made after the slots (UI.GetPage makes a page that is gone again)
+		Boot.Game();
+		Object.Destroy(UI.GetPage("sc_missions").gameObject);
+		Engine.Step(1);
+		MissionPage page = (MissionPage)UI.GetPage("sc_missions");
+		MissionStripe jumpStripe = page.GetComponentsInChildren<MissionStripe>(true).Single(s => s.slot == jumpSlot);
+		Debrief.inst.DecideNextDebriefScreen();
+		Engine.Step(31);
+		Assert.Equal(MissionStatus.finished, jumps.missionStatus);
+		jumpStripe.SendMessage("nextMove", SendMessageOptions.RequireReceiver);
+		Assert.True(UI.GetPage("missionContinueButton").isShown);
+
+		UI.Get<UIButton>("bt_missionContinue").Click();
+		Engine.Step(21);
+		Assert.False(UI.GetPage("missionContinueButton").isShown);
+		Assert.True(jumpStripe.willShowNewMission());
+		// while the page is shown, MissionPageController.onHideCompleteFinished brings no new missions; its next showing does
+		// (after the next run's start has hidden it without reaction)
+		Assert.Same(jumps, jumpSlot.mission);
+		page.Hide(true, true);
+		page.Show();
+		Engine.Step(80);
+		Assert.Same(bigJumps, jumpSlot.mission);
+		Assert.Equal(bigJumps.description, jumpStripe.transform.FindChild("description").GetComponent<tk2dTextMesh>().text);
+		// closing the page hands on to the debrief's next screen (FPI.DecideNextDebriefScreen, here holding on a block)
+		FPI.inst.blockNextDebrief = true;
+		UI.Get<UIButton>("bt_missionContinue").Click();
+		Assert.False(page.isShown);
+		Assert.False(FPI.inst.blockNextDebrief);
+		MissionMaster.slots = new MissionSlot[0];
 	}
 }

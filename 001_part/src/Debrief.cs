@@ -21,12 +21,13 @@ public class Debrief : MonoBehaviour
 	float shownDistance;
 	bool pinataAsked;
 	bool saleShown;
+	bool missionsShown;
 
 	public void OnShowDebrief()
 	{
 		InDebrief = true;
 		shownDistance = 0;
-		pinataAsked = saleShown = false;
+		pinataAsked = saleShown = missionsShown = false;
 	}
 
 	void Update()
@@ -54,7 +55,12 @@ public class Debrief : MonoBehaviour
 
 	public void DecideNextDebriefScreen()
 	{
-		if(!pinataAsked && GameMaster.playerStats.specialEvents.Contains(SpecialEvent.Ad))
+		if(!missionsShown && !MissionMaster.noMissionEnabled)
+		{
+			missionsShown = true;
+			UI.GetPage("sc_missions").Show();
+		}
+		else if(!pinataAsked && GameMaster.playerStats.specialEvents.Contains(SpecialEvent.Ad))
 		{
 			pinataAsked = true;
 			FPI.inst.ShowPinataAsk();
