@@ -78,7 +78,7 @@ static class Program
 			{
 				string text = c is TextMesh ? ((TextMesh)c).text : c is tk2dTextMesh && !c.GetComponent<TextMesh>() ? ((tk2dTextMesh)c).text : null;
 				if (text != null)
-					Console.WriteLine("  " + c.name + ": \"" + text.Replace("\n", "\\n") + "\" at " + c.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + c.transform.position.y.ToString("0.#", CultureInfo.InvariantCulture));
+					Console.WriteLine("  " + c.name + ": \"" + text.Replace("\n", "\\n") + "\" at " + c.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + c.transform.position.y.ToString("0.#", CultureInfo.InvariantCulture) + (c is TextMesh && ((TextMesh)c).font ? " in " + ((TextMesh)c).font.name : ""));
 			}
 			string buttons = string.Join(", ", parts.OfType<UIButton>().Select(b => b.name));
 			if (buttons.Length > 0)
