@@ -45,12 +45,22 @@ public class SettingsTests
 		Engine.Pause(false);
 		Assert.Contains("\"SFXVol\":0.3", PlayerPrefs.GetString("_save_player.Settings"));
 
+		Progress prog = SaveObject.Get<Progress>();
+		int level = prog.chestLevel;
+		prog.chestLevel = 0;
 		if (push)
 			Click("bt_pushNoti");
 		Click("bt_pushNoti");
 		Assert.True(settings.pushNotifications);
 		Assert.False(shader.enabled);
-		Assert.Equal("Free piñata ready!", NotificationManager.scheduled[NotificationManager.scheduled.Count - 1].text);
+		Assert.Empty(NotificationManager.scheduled);
+		Click("bt_pushNoti");
+		prog.chestLevel = 2;
+		Engine.Step(60);
+		Click("bt_pushNoti");
+		var (delay, _, text) = Assert.Single(NotificationManager.scheduled);
+		Assert.Equal("Free piñata ready!", text);
+		Assert.InRange(delay.TotalHours, 0, RealTimeClock.hoursToFillPinatas);
 		Click("bt_pushNoti");
 		Assert.True(shader.enabled);
 		Assert.Empty(NotificationManager.scheduled);
@@ -62,5 +72,22 @@ public class SettingsTests
 		UI.Get<UISlider>("BGMSlider").Slide(bgm * 100);
 		Click("bt_closeSettings");
 		Assert.False(UI.GetPage("sc_settings").isShown);
+		prog.chestLevel = level;
+	}
+
+	[Fact]
+	public void AResetKeepsTheSettings()
+	{
+		Boot.Game();
+		Settings settings = SaveObject.Get<Settings>();
+		int quality = settings.quality;
+		settings.quality = 3;
+
+		FPI.inst.ResetGameMaybePopup(null);
+		Engine.Step(30);
+		Click("bt_reallyReset");
+		Assert.Same(settings, SaveObject.Get<Settings>());
+		Assert.Contains("\"quality\":3,", PlayerPrefs.GetString("_save_player.Settings"));
+		settings.quality = quality;
 	}
 }

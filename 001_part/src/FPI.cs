@@ -1475,6 +1475,7 @@ public class FPI : MonoBehaviour
 	
 	public void ShowBuyWithMoney(UIItem itm)//actually show section 1
 	{
+		UI.Get("bt_moneySection3").SetActive(SaveObject.Get<Progress>().currentSale != "");
 		UI.GetPage("sc_BuyWithMoney").Show();
 	}
 	
@@ -2175,7 +2176,7 @@ public class FPI : MonoBehaviour
 	{
 		Assets.SimpleAndroidNotifications.NotificationManager.SendWithAppIcon(
 			System.TimeSpan.FromSeconds( //time before call
-				SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas* 60 * 60 - SaveObject.Get<Times>().now), //time of call starting point!        
+				SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas* 60 * 60 - SaveObject.Get<Times>().now), //time left before the free piñata
 			"Burrito Bison Launcha Libre", //tittle
 			"Free piñata ready!",
 			new Color(0.81f, 0.15f, 0.15f), 
@@ -2254,7 +2255,7 @@ public class FPI : MonoBehaviour
 		Debug.Log("Enabling Push Notifications, Set time IF CHEST LVL >= 2 ("+SaveObject.Get<Progress>().chestLevel+") " +
 		          "...time left before free pinata = "+(SaveObject.Get<Times>().lastPinataTick + RealTimeClock.hoursToFillPinatas * 60 * 60 - SaveObject.Get<Times>().now));
 		
-		SendPushNotification();
+		if(SaveObject.Get<Progress>().chestLevel >= 2) SendPushNotification();
 	}
 	
 	public void NoPushNotif(UIItem itm)

@@ -14,6 +14,7 @@ public static class FlashSale
 		prog.wasInSale = false;
 		SaveObject.Get<Times>().inSale = false;
 		UI.GetPage("sc_newSale").Hide();
+		UI.Get("bt_moneySection3").SetActive(false);
 	}
 
 	public static void DecideForADiscount()
@@ -30,6 +31,7 @@ public static class FlashSale
 		times.inSale = true;
 		times.saleFinish = saleDuration;
 		times.lastSaleFinishUpdate = times.now;
+		UI.Get("bt_moneySection3").SetActive(true);
 		if(!GameMaster.ingame) UI.GetPage("sc_newSale").Show();
 	}
 

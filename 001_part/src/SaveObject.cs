@@ -90,7 +90,8 @@ public static class SaveObject
 	{
 		MissionSave missions = Get<MissionSave>();
 		foreach (Type type in sectionTypes)
-			sections[type] = Activator.CreateInstance(type);
+			if (type != typeof(Settings))
+				sections[type] = Activator.CreateInstance(type);
 		KeepMissions(missions);
 		Save();
 		Refresh();
