@@ -11,7 +11,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void ABoughtPinataIsHitOpenAndGivesItsConsumablesOnce()
+	public void PinatasGivenAtOnceAreHitOpenOneAfterAnotherAndAnAdsPinataTakesNoneFromTheStock()
 	{
 		Boot.Game();
 		if (GameMaster.ingame)
@@ -23,23 +23,27 @@ public class ShopTests
 		int peppers = prog.paparazziPepper, doublers = prog.willDoubleMoney;
 		int calls = 0;
 
-		FPI.inst.pinataPack1(null);
+		FPI.inst.GetXPinatas(3, 0);
+		FPI.inst.ShowPinata2();
 		FPI.inst.loto.finishPinataCallback = () => calls++;
-		Assert.True(UI.GetPage("pop_getPinata").isShown);
-		Click("bt_beginPinata");
-		Assert.Equal(0, stats.nP);
-		Assert.True(Loto.pinataShown);
-		for (int i = 0; i < Loto.hitsToOpen; i++)
-			Click("bt_hitPinata");
-		FPI.inst.HideMe(UI.Get<UIItem>("bt_finishPinata"));
-		Assert.True(UI.GetPage("pop_getPinata").isShown);
-		Click("bt_finishPinata");
+		for (int left = 3; left >= 0; left--)
+		{
+			Click("bt_beginPinata");
+			Assert.Equal(left, stats.nP);
+			Assert.True(Loto.pinataShown);
+			for (int i = 0; i < Loto.hitsToOpen; i++)
+				Click("bt_hitPinata");
+			FPI.inst.HideMe(UI.Get<UIItem>("bt_finishPinata"));
+			Assert.True(UI.GetPage("pop_getPinata").isShown);
+			Assert.Equal(0, calls);
+			Click("bt_finishPinata");
+		}
 
 		Assert.False(Loto.pinataShown || UI.GetPage("pop_getPinata").isShown);
-		Assert.Equal(peppers + Loto.prize, (int)prog.paparazziPepper);
-		Assert.Equal(doublers + Loto.prize, prog.willDoubleMoney);
+		Assert.Equal(peppers + 4 * Loto.prize, (int)prog.paparazziPepper);
+		Assert.Equal(doublers + 4 * Loto.prize, prog.willDoubleMoney);
 		Assert.Equal(1, calls);
-		Assert.Contains("\"paparazziPepper\":" + (peppers + Loto.prize), PlayerPrefs.GetString("_save_player.Progress"));
+		Assert.Contains("\"paparazziPepper\":" + (peppers + 4 * Loto.prize), PlayerPrefs.GetString("_save_player.Progress"));
 	}
 
 	[Fact]

@@ -20,7 +20,8 @@ public class Loto
 	{
 		this.isSuper = isSuper;
 		KongStats stats = SaveObject.Get<KongStats>();
-		if(isSuper && stats.nSP > 0) stats.nSP--;
+		if(PinataPage.fromAd) PinataPage.fromAd = false;
+		else if(isSuper && stats.nSP > 0) stats.nSP--;
 		else if(stats.nP > 0) stats.nP--;
 		hitsLeft = hitsToOpen;
 		pinataShown = true;
@@ -44,6 +45,7 @@ public class Loto
 	{
 		pinataShown = false;
 		if(!GameMaster.ingame) SaveObject.Save();
+		if(PinataPage.nextPinata) return;
 		Action callback = finishPinataCallback;
 		finishPinataCallback = null;
 		if(callback != null) callback();

@@ -5,7 +5,8 @@ using UnityEngine;
 
 public class PinataPage : UIPage
 {
-	public static bool isSuper;
+	public static bool isSuper, fromAd;
+	internal static bool nextPinata { get { KongStats stats = SaveObject.Get<KongStats>(); return stats.nP > 0 || stats.nSP > 0; } }
 	static string[] parts = {"pinataAsk", "pinataRegular", "pinataSuper", "pinataHit", "pinataPrize"};
 
 	public override void Show(bool instant = false, bool openAnyway = false)
@@ -22,12 +23,14 @@ public class PinataPage : UIPage
 
 	public void FinishedPinata()
 	{
-		Hide();
+		if(nextPinata) FPI.inst.BeginPinataBought(SaveObject.Get<KongStats>().nP <= 0);
+		else Hide();
 	}
 
 	public void continueAfterAd()
 	{
 		ShowPinataDirect();
+		fromAd = true;
 	}
 
 	internal void Display(string part)
