@@ -9,12 +9,17 @@ static class Program
 {
 	const int Settle = 150;
 
-	static void Main()
+	static void Main(string[] args)
 	{
 		Engine.PlayerPrefsFile = Path.GetFullPath("save.prefs");
-		new GameObject("KongregateGameObject").AddComponent<KongregateGameObject>();
-		new GameObject("FPI").AddComponent<FPI>();
-		new GameObject("LoadAudioController").AddComponent<LoadAudioController>();
+		if (args.Length > 0 && args[0] == "TestUsePABM")
+			new GameObject("TestUsePABM").AddComponent<TestUsePABM>();
+		else
+		{
+			new GameObject("KongregateGameObject").AddComponent<KongregateGameObject>();
+			new GameObject("FPI").AddComponent<FPI>();
+			new GameObject("LoadAudioController").AddComponent<LoadAudioController>();
+		}
 		Engine.Focus(true);
 		Engine.Step(Settle);
 		string line;
@@ -62,8 +67,11 @@ static class Program
 			case "screen":
 				PrintScreen();
 				return false;
+			case "ads":
+				Supersonic.videos = Enum.Parse<Supersonic.Videos>(rest, true);
+				return false;
 		}
-		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, frames N, screen, quit");
+		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, frames N, screen, ads ok|none|closed, quit");
 		return false;
 	}
 

@@ -67,4 +67,44 @@ public class PurchaseTests
 		SaveObject.Save();
 		Engine.Step(30);
 	}
+
+	[Fact]
+	public void AVideoClosedEarlyGivesNothingAndWithNoVideoTheOfferFallsBackToOnePinata()
+	{
+		Boot.Game();
+		KongStats stats = SaveObject.Get<KongStats>();
+		Progress prog = SaveObject.Get<Progress>();
+		bool firstTimed = prog.firstTimedPinata, block = FPI.inst.blockNextDebrief;
+		System.Action finish = FPI.inst.loto.finishPinataCallback;
+		stats.nP = 0;
+		try
+		{
+			Supersonic.videos = Supersonic.Videos.Closed;
+			FPI.inst.ThreePinatasAd(null);
+			Engine.Step(1);
+			Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
+			Engine.Step(30);
+			Assert.Equal(0, stats.nP);
+			Assert.Equal(1f, AudioController.categoryVolumes["BGM"]);
+
+			Supersonic.videos = Supersonic.Videos.None;
+			FPI.inst.ThreePinatasAd(null);
+			Assert.True(UI.GetPage("pop_noAdavailable").isShown);
+			UI.Get<UIButton>("bt_noAdOk").Click();
+			Engine.Step(30);
+			Assert.Equal(1, stats.nP);
+			Assert.True(UI.GetPage("pop_getPinata").isShown);
+		}
+		finally
+		{
+			Supersonic.videos = Supersonic.Videos.Ok;
+			stats.nP = 0;
+			prog.firstTimedPinata = firstTimed;
+			FPI.inst.blockNextDebrief = block;
+			FPI.inst.loto.finishPinataCallback = finish;
+			UI.GetPage("pop_getPinata").Hide();
+			SaveObject.Save();
+			Engine.Step(30);
+		}
+	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Supersonic rewarded-video SDK (Supersonic, SupersonicAgent, SupersonicEvents, ...): a video is available after start; showing one fires opened, rewarded and closed over the next frames.
+// Stand-in for the Supersonic rewarded-video SDK (Supersonic, SupersonicAgent, SupersonicEvents, ...): a video is available after start; showing one fires opened, rewarded and closed over the next frames, unless Supersonic.videos says none is available or it is closed before the reward.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -6,6 +6,10 @@ using UnityEngine;
 public class Supersonic
 {
 	public static SupersonicAgent Agent { get; } = new LocalAgent();
+	/// <summary>What the next videos do, as an ad network's may (the host sets it).</summary>
+	public static Videos videos = Videos.Ok;
+
+	public enum Videos { Ok, None, Closed }
 
 	class LocalAgent : SupersonicAgent
 	{
@@ -30,12 +34,12 @@ public class Supersonic
 
 		public void shouldTrackNetworkState(bool track) { }
 		public void validateIntegration() { }
-		public bool isRewardedVideoAvailable() { return available; }
+		public bool isRewardedVideoAvailable() { return available && videos != Videos.None; }
 
 		public void showRewardedVideo()
 		{
 			frames.Enqueue(SupersonicEvents.Opened);
-			frames.Enqueue(SupersonicEvents.RewardedAndClosed);
+			frames.Enqueue(videos == Videos.Closed ? SupersonicEvents.Closed : SupersonicEvents.RewardedAndClosed);
 		}
 
 		public void onResume() { }
@@ -88,6 +92,11 @@ public static class SupersonicEvents
 	internal static void RewardedAndClosed()
 	{
 		onRewardedVideoAdRewardedEvent?.Invoke(new SupersonicPlacement());
+		Closed();
+	}
+
+	internal static void Closed()
+	{
 		onRewardedVideoAdClosedEvent?.Invoke();
 	}
 }
