@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-// Plays Unity's part: the boot scene's objects, the frames, and a player's typed commands.
+// Plays Unity's part: the boot scene's objects (or the scene the argument names), the frames, and a player's typed commands.
 static class Program
 {
 	const int Settle = 150;
@@ -61,23 +61,26 @@ static class Program
 			case "pause":
 				Engine.Pause(rest == "on");
 				return rest != "on";
+			case "ads":
+				Supersonic.videos = Enum.Parse<Supersonic.Videos>(rest, true);
+				return false;
 			case "frames":
 				Engine.Step(int.Parse(rest));
 				return false;
 			case "screen":
 				PrintScreen();
 				return false;
-			case "ads":
-				Supersonic.videos = Enum.Parse<Supersonic.Videos>(rest, true);
-				return false;
 		}
-		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, frames N, screen, ads ok|none|closed, quit");
+		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, ads ok|none|closed, frames N, screen, quit");
 		return false;
 	}
 
-	/// <summary>The renderer's stand-in: each shown page with its texts (and where they are) and its buttons.</summary>
+	/// <summary>The renderer's stand-in: each shown page with its texts (and where they are) and its buttons; in a scene without pages, its shown objects.</summary>
 	static void PrintScreen()
 	{
+		if (!UI.allPages.Any())
+			foreach (GameObject g in Engine.AllObjects().Where(g => g.activeInHierarchy && g.transform.parent == null && g.hideFlags == HideFlags.None))
+				Console.WriteLine(g.name + " at " + g.transform.position.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + g.transform.position.y.ToString("0.#", CultureInfo.InvariantCulture));
 		foreach (UIPage page in UI.allPages.Where(p => p && p.gameObject.activeInHierarchy))
 		{
 			Console.WriteLine("[" + page.name + "]");
