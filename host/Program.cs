@@ -62,8 +62,18 @@ static class Program
 			case "screen":
 				PrintScreen();
 				return false;
+			case "spawn":
+				if (!GameMaster.ingame)
+				{
+					Console.WriteLine("no run to place " + a[1] + " in");
+					return false;
+				}
+				Vector3 at = MainChar.instance.transform.position + new Vector3(float.Parse(a[2], CultureInfo.InvariantCulture), float.Parse(a[3], CultureInfo.InvariantCulture), 0);
+				Puppet.instantiate(a[1], at);
+				Console.WriteLine(a[1] + " placed at " + at.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + at.y.ToString("0.#", CultureInfo.InvariantCulture));
+				return false;
 		}
-		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, frames N, screen, quit");
+		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, frames N, screen, spawn NAME DX DY, quit");
 		return false;
 	}
 

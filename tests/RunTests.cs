@@ -5,7 +5,7 @@ using Xunit;
 
 public class RunTests
 {
-	static MainChar NewRun()
+	internal static MainChar NewRun()
 	{
 		Boot.Game();
 		SaveObject.Get<Progress>().firstLaunch = false;
@@ -58,13 +58,16 @@ public class RunTests
 		FPI.inst.ResumeGame(null);
 		Engine.Step(70);
 		Assert.True(UI.GetPage("sc_debrief").isShown);
+		SaveObject.Get<Progress>().launchPower = 0;
 	}
 
 	static bool Pogo(int taps)
 	{
 		MainChar hero = NewRun();
-		hero.EnterState(new MainCharStatePogo());
-		Assert.False(hero.inNormalState);
+		StepUntil(() => hero.vY < 0);
+		GameObject gummy = Puppet.instantiate("enemies/PogoGummy", hero.transform.position + new Vector3(hero.generalSpeed, 0, 0));
+		Engine.Step(1);
+		Assert.False(hero.inNormalState || gummy.activeSelf);
 		float vY = hero.vY;
 		StepUntil(() =>
 		{
@@ -87,16 +90,20 @@ public class RunTests
 
 	static LastBoss FightBoss(float health)
 	{
+		Progress prog = SaveObject.Get<Progress>();
+		prog.numDoors = 5;
+		prog.launchPower = 9;
+		prog.lastBossHealth = health;
 		MainChar hero = NewRun();
-		SaveObject.Get<Progress>().lastBossHealth = health;
-		LastBoss boss = Puppet.instantiate("LastBoss", new Vector3(hero.x + 300, 0, 0)).GetComponent<LastBoss>();
+		Engine.Step(1);
+		prog.numDoors = 0;
 		Assert.True(UI.GetPage("bossHealth").isShown);
 		StepUntil(() => hero.onLastBoss);
-		return boss;
+		return LastBoss.instance;
 	}
 
 	[Fact]
-	public void LastBossLosesFiftyPlusTheSpeedAndAtZeroItsClipEndsTheFight()
+	public void LastBossLosesFiftyPlusTheSpeedAndAtZeroItsClipEndsTheFightAndTheRun()
 	{
 		LastBoss boss = FightBoss(5000);
 		Assert.Equal(LastBoss.bossHealth - 50 - CharacterStats.launchPower, SaveObject.Get<Progress>().lastBossHealth);
@@ -105,10 +112,33 @@ public class RunTests
 		boss = FightBoss(60);
 		Assert.True(SaveObject.Get<Progress>().lastBossHealth <= 0);
 		Assert.Equal("explode", boss.mc.clip.currentLabel);
-		boss.mc.clip.Reach("explodeForReal");
-		Engine.Step(12);
-		Assert.False(MainChar.instance.onLastBoss);
+		StepUntil(() => UI.GetPage("sc_debrief").isShown);
 		Assert.False(boss.gameObject.activeSelf);
 		Assert.False(UI.GetPage("bossHealth").isShown);
+		Assert.True(UI.GetPage("sc_debrief").isShown);
+		SaveObject.Get<Progress>().launchPower = 0;
+	}
+
+	[Fact]
+	public void AFastEnoughHeroBreaksADoorForItsMoneyAndASlowerOneIsStopped()
+	{
+		Progress prog = SaveObject.Get<Progress>();
+		prog.numDoors = 0;
+		MainChar hero = NewRun();
+		hero.receiveHorizontalBoost(FieldStats.doorStrength);
+		long golds = prog.golds + (long)FieldStats.doorMoney;
+		GameObject door = Puppet.instantiate("enemies/Door", hero.transform.position + new Vector3(300, 0, 0));
+		StepUntil(() => prog.numDoors > 0);
+		Assert.False(door.activeSelf);
+		Assert.Equal(golds, prog.golds);
+		Assert.Equal(1, prog.numDoors);
+
+		hero = NewRun();
+		door = Puppet.instantiate("enemies/Door", hero.transform.position + new Vector3(300, 0, 0));
+		StepUntil(() => hero.generalSpeed <= 0);
+		Assert.True(door.activeSelf);
+		Assert.Equal(1, prog.numDoors);
+		Assert.InRange(hero.x, door.transform.position.x, door.transform.position.x + CharacterStats.launchPower);
+		prog.numDoors = 0;
 	}
 }

@@ -84,9 +84,11 @@ public class ShopTests
 		FPI.inst.ShowChest(null);
 		Assert.True(UI.GetPage("pop_chestNeedMoreKeys").isShown);
 
-		prog.numKeys = ShopStats.keysForChest[2];
-		Puppet.instantiate("KeyForChest", new Vector3(0, 0, -400));
+		prog.numKeys = ShopStats.keysForChest[2] - 1;
+		MainChar hero = RunTests.NewRun();
+		Puppet.instantiate("enemies/Key", hero.transform.position);
 		Engine.Step(90);
+		Assert.Equal(ShopStats.keysForChest[2], prog.numKeys);
 		Assert.Equal(2, prog.chestLevel);
 		Assert.True(UI.GetPage("pop_pinataTimeUnlocked").isShown);
 

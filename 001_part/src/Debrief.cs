@@ -42,7 +42,8 @@ public class Debrief : MonoBehaviour
 	void ShowDistances()
 	{
 		UI.Get<tk2dTextMesh>("debriefDistance").text = Mathf.RoundToInt(shownDistance * 0.01f) + "m";
-		UI.Get<tk2dTextMesh>("debriefBestDistance").text = Mathf.RoundToInt(SaveObject.Get<Progress>().bestDistance * 0.01f) + "m";
+		Progress prog = SaveObject.Get<Progress>();
+		UI.Get<tk2dTextMesh>("debriefBestDistance").text = Mathf.RoundToInt((GameHelper.instance.riftLevel == 0 ? prog.bestDistance : prog.bestDistanceRift) * 0.01f) + "m";
 	}
 
 	public void FinishDebrief()

@@ -4,7 +4,7 @@ using DG.Tweening;
 /// <summary>
 /// The run's helper and camera: it follows the hero (its lead, zoom and the shaker's shake), keeps the
 /// run's step and rift level for FieldStats, the life bars, the particles, and spawns the pinata
-/// fairy once the ad time has passed and the last boss at the end of the story.
+/// fairy when the run's play time reaches the ad time and the last boss at the end of the story.
 /// </summary>
 public class GameHelper : MonoBehaviour
 {
@@ -39,7 +39,7 @@ public class GameHelper : MonoBehaviour
 		if (PuppetMaster.gameState != GameState.Play)
 			return;
 		playTime += Time.deltaTime;
-		if (playTime >= adSpawnTime && playTime - Time.deltaTime < adSpawnTime)
+		if (playTime > adSpawnTime && playTime - Time.deltaTime <= adSpawnTime)
 			MainChar.instance.SpawnPinataFairy();
 	}
 

@@ -21,6 +21,11 @@ public class MainCharState
 		AudioController.Play("specialSuccess");
 	}
 	public virtual void OnLandOnGummy(BasicEnemy enem){
+		if (enem is PogoGummy){
+			enem.GetComponent<Puppet>().Pool();
+			myChar.EnterState(new MainCharStatePogo());
+			return;
+		}
 		receiveVerticalBoost(0, 18, false, true);
 	}
 	public virtual void OnUpdate(){

@@ -1,4 +1,5 @@
-// Stand-in for GAF's GAFMovieClip (GAF.Core): plays, stops and goes to labels; with no animation data an event or label is reached only when Reach is called.
+// Stand-in for GAF's GAFMovieClip (GAF.Core): plays, stops and goes to labels; with no animation data, a label's events are the plain sequences set
+// in the prefab, reached on the engine's frames while the clip plays (or at once when Reach is called).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,6 +11,9 @@ namespace GAF.Core
 		public bool isPlaying = true;
 		public string currentLabel;
 		public float time;
+		/// <summary>"label:event:frames": playing label reaches event after so many frames.</summary>
+		public string[] sequences = new string[0];
+		int frame;
 		Dictionary<string, Action> listeners = new Dictionary<string, Action>();
 
 		public void play() { isPlaying = true; }
@@ -19,6 +23,7 @@ namespace GAF.Core
 		{
 			currentLabel = label;
 			time = 0;
+			frame = 0;
 			isPlaying = true;
 		}
 
@@ -43,6 +48,15 @@ namespace GAF.Core
 		void Update()
 		{
 			OnUpdate(Time.deltaTime);
+			if (!isPlaying)
+				return;
+			frame++;
+			foreach (string s in sequences)
+			{
+				string[] part = s.Split(':');
+				if (part[0] == currentLabel && int.Parse(part[2]) == frame)
+					Reach(part[1]);
+			}
 		}
 	}
 }
