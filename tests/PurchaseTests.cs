@@ -42,51 +42,30 @@ public class PurchaseTests
 	}
 
 	[Fact]
-	public void WatchingTheAdForThreePinatasGivesThreeAndTheMusicComesBack()
+	public void TheAdForThreePinatasGivesThreeAClosedOneNothingAndWithNoVideoItsOfferFallsBackToOne()
 	{
 		Boot.Game();
 		KongStats stats = SaveObject.Get<KongStats>();
 		Progress prog = SaveObject.Get<Progress>();
 		bool firstTimed = prog.firstTimedPinata, block = FPI.inst.blockNextDebrief;
 		System.Action finish = FPI.inst.loto.finishPinataCallback;
-		stats.nP = 0;
-
-		FPI.inst.ThreePinatasAd(null);
-		Engine.Step(1);
-		Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
-		Engine.Step(30);
-
-		Assert.Equal(3, stats.nP);
-		Assert.Equal(1f, AudioController.categoryVolumes["BGM"]);
-		Assert.True(UI.GetPage("pop_getPinata").isShown);
-		stats.nP = 0;
-		prog.firstTimedPinata = firstTimed;
-		FPI.inst.blockNextDebrief = block;
-		FPI.inst.loto.finishPinataCallback = finish;
-		UI.GetPage("pop_getPinata").Hide();
-		SaveObject.Save();
-		Engine.Step(30);
-	}
-
-	[Fact]
-	public void AVideoClosedEarlyGivesNothingAndWithNoVideoTheOfferFallsBackToOnePinata()
-	{
-		Boot.Game();
-		KongStats stats = SaveObject.Get<KongStats>();
-		Progress prog = SaveObject.Get<Progress>();
-		bool firstTimed = prog.firstTimedPinata, block = FPI.inst.blockNextDebrief;
-		System.Action finish = FPI.inst.loto.finishPinataCallback;
-		stats.nP = 0;
 		try
 		{
-			Supersonic.videos = Supersonic.Videos.Closed;
-			FPI.inst.ThreePinatasAd(null);
-			Engine.Step(1);
-			Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
-			Engine.Step(30);
-			Assert.Equal(0, stats.nP);
-			Assert.Equal(1f, AudioController.categoryVolumes["BGM"]);
+			foreach (Supersonic.Videos videos in new[] { Supersonic.Videos.Ok, Supersonic.Videos.Closed })
+			{
+				stats.nP = 0;
+				UI.GetPage("pop_getPinata").Hide();
+				Supersonic.videos = videos;
+				FPI.inst.ThreePinatasAd(null);
+				Engine.Step(1);
+				Assert.Equal(0f, AudioController.categoryVolumes["BGM"]);
+				Engine.Step(30);
+				Assert.Equal(videos == Supersonic.Videos.Ok ? 3 : 0, stats.nP);
+				Assert.Equal(1f, AudioController.categoryVolumes["BGM"]);
+				Assert.Equal(videos == Supersonic.Videos.Ok, UI.GetPage("pop_getPinata").isShown);
+			}
 
+			stats.nP = 0;
 			Supersonic.videos = Supersonic.Videos.None;
 			FPI.inst.ThreePinatasAd(null);
 			Assert.True(UI.GetPage("pop_noAdavailable").isShown);
