@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,8 @@ using UnityEngine;
 static class Program
 {
 	const int Settle = 150;
+	/// <summary>What spawn placed in the current run; like a level's objects, it ends with the run.</summary>
+	static List<GameObject> placed = new List<GameObject>();
 
 	static void Main(string[] args)
 	{
@@ -16,9 +19,16 @@ static class Program
 			new GameObject("TestUsePABM").AddComponent<TestUsePABM>();
 		else
 		{
+			if (args.Length > 0)
+				Console.WriteLine("no scene " + args[0]);
 			new GameObject("KongregateGameObject").AddComponent<KongregateGameObject>();
 			new GameObject("FPI").AddComponent<FPI>();
 			new GameObject("LoadAudioController").AddComponent<LoadAudioController>();
+			Master.caller.Listen("endGameplay", () =>
+			{
+				placed.Where(g => g && g.activeSelf).ToList().ForEach(g => g.GetComponent<Puppet>().Pool());
+				placed.Clear();
+			});
 		}
 		Engine.Focus(true);
 		Engine.Step(Settle);
@@ -62,7 +72,8 @@ static class Program
 				Engine.Pause(rest == "on");
 				return rest != "on";
 			case "ads":
-				Supersonic.videos = Enum.Parse<Supersonic.Videos>(rest, true);
+				if (!Enum.TryParse(rest, true, out Supersonic.Videos videos) || !Enum.IsDefined(videos)) break;
+				Supersonic.videos = videos;
 				return false;
 			case "frames":
 				Engine.Step(int.Parse(rest));
@@ -71,13 +82,20 @@ static class Program
 				PrintScreen();
 				return false;
 			case "spawn":
+				float dx = 0, dy = 0;
+				if (a.Length != 4 || !float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) || !float.TryParse(a[3], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)) break;
+				if (!(Resources.Load(a[1]) is GameObject))
+				{
+					Console.WriteLine("no prefab " + a[1]);
+					return false;
+				}
 				if (!GameMaster.ingame)
 				{
 					Console.WriteLine("no run to place " + a[1] + " in");
 					return false;
 				}
-				Vector3 at = MainChar.instance.transform.position + new Vector3(float.Parse(a[2], CultureInfo.InvariantCulture), float.Parse(a[3], CultureInfo.InvariantCulture), 0);
-				Puppet.instantiate(a[1], at);
+				Vector3 at = MainChar.instance.transform.position + new Vector3(dx, dy, 0);
+				placed.Add(Puppet.instantiate(a[1], at));
 				Console.WriteLine(a[1] + " placed at " + at.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + at.y.ToString("0.#", CultureInfo.InvariantCulture));
 				return false;
 		}

@@ -86,4 +86,59 @@ public class PurchaseTests
 			Engine.Step(30);
 		}
 	}
+
+	[Fact]
+	public void FlashSalesComeOnceTheChestReachesLevelTwoTheirBuyIsRefusedUnpaidAndTheirEndTakesTheSectionAway()
+	{
+		Boot.Game();
+		if (GameMaster.ingame)
+			FPI.inst.EndGame();
+		KongStats stats = SaveObject.Get<KongStats>();
+		Progress prog = SaveObject.Get<Progress>();
+		System.Action finish = FPI.inst.loto.finishPinataCallback;
+		int level = prog.chestLevel, keys = prog.numKeys, pinatas = stats.nP;
+		try
+		{
+			prog.chestLevel = 1;
+			FPI.inst.SpawnFlashSale(null);
+			FPI.inst.AddTime(null);
+			Engine.Step(120);
+			Assert.Equal("", prog.currentSale);
+
+			stats.bc = true; // the double chest is not in the store's lists (design.md), so owned it is not offered
+			prog.numKeys = ShopStats.keysForChest[2];
+			FPI.inst.ShowChest(null);
+			UI.Get<UIButton>("bt_unlockFirstChest").Click();
+			Engine.Step(120);
+			FPI.inst.AddTime(null);
+			Engine.Step(120);
+			Assert.NotEqual("", prog.currentSale);
+			Assert.True(UI.Get("bt_moneySection3").activeSelf);
+			Assert.True(UI.GetPage("sc_newSale").isShown);
+
+			int n = KongregateAPI.GetAPI().events.Count;
+			FPI.inst.BuyInFlashSale(null);
+			Engine.Step(30);
+			var end = Assert.Single(KongregateAPI.GetAPI().events.Skip(n), e => e.name.StartsWith("purchase_finish"));
+			Assert.Equal("PaymentDeclined", end.fields["fail_reason"]);
+			Assert.False(stats.bg || stats.na || stats.sp);
+			Assert.Equal(pinatas, stats.nP);
+
+			UnbiasedTime.offset += System.TimeSpan.FromMinutes(40); // past the sale's 30 minutes, short of the next one's 50
+			Engine.Step(120);
+			Assert.Equal("", prog.currentSale);
+			Assert.False(UI.Get("bt_moneySection3").activeSelf);
+		}
+		finally
+		{
+			UnbiasedTime.offset = System.TimeSpan.Zero;
+			prog.flashUnlocked = stats.bc = false;
+			prog.chestLevel = level;
+			prog.numKeys = keys;
+			FPI.inst.loto.finishPinataCallback = finish;
+			UI.GetPage("sc_newSale").Hide();
+			UI.GetPage("pop_pinataTimeUnlocked").Hide();
+			SaveObject.Save();
+		}
+	}
 }

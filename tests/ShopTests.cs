@@ -101,5 +101,6 @@ public class ShopTests
 		Assert.Equal("max", UI.Get<tk2dTextMesh>("KeyText1").text);
 		Assert.False(FPI.inst.ChestCanBeUpgraded());
 		prog.chestLevel = 2;
+		prog.flashUnlocked = false;
 	}
 }

@@ -1430,6 +1430,7 @@ public class FPI : MonoBehaviour
 		Master.caller.Call("updateUpgradeChest");
 		if(SaveObject.Get<Progress>().chestLevel == 2)
 		{
+			SaveObject.Get<Progress>().flashUnlocked = true;
 			UI.GetPage("pop_pinataTimeUnlocked").Show();
 		}
 		else

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.WWW, Caching and AssetBundle: a bundle is a local text file listing its asset names, one a line, cached by file name and version.
+// Stand-in for UnityEngine.WWW, Caching and AssetBundle: a bundle is a local text file listing its asset names, one a line, cached by file name and version
+// (as Unity does, across starts: in the Caching folder beside Engine.PlayerPrefsFile when there is one).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,8 +24,15 @@ namespace UnityEngine
 			var w = new WWW { url = url };
 			string key = Key(url, version);
 			string path = url.StartsWith("file:") ? new Uri(url).LocalPath : url;
-			if (!cache.ContainsKey(key) && File.Exists(path))
+			if (!Cached(key) && File.Exists(path))
+			{
 				cache[key] = File.ReadAllLines(path).Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
+				if (CacheFile(key) != null)
+				{
+					Directory.CreateDirectory(Path.GetDirectoryName(CacheFile(key)));
+					File.WriteAllLines(CacheFile(key), cache[key]);
+				}
+			}
 			if (cache.TryGetValue(key, out string[] names))
 				w.assetBundle = new AssetBundle { name = Path.GetFileName(path), names = names };
 			else
@@ -34,13 +42,23 @@ namespace UnityEngine
 
 		internal static string Key(string url, int version) { return Path.GetFileName(url.Split('?')[0]) + "#" + version; }
 
+		static string CacheFile(string key) { return Engine.PlayerPrefsFile == null ? null : Path.Combine(Path.GetDirectoryName(Engine.PlayerPrefsFile), "Caching", key); }
+
+		/// <summary>Whether the bundle is cached, in memory or in the Caching folder left by an earlier start.</summary>
+		internal static bool Cached(string key)
+		{
+			if (!cache.ContainsKey(key) && CacheFile(key) != null && File.Exists(CacheFile(key)))
+				cache[key] = File.ReadAllLines(CacheFile(key));
+			return cache.ContainsKey(key);
+		}
+
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
 	}
 
 	public static class Caching
 	{
 		public static bool ready { get { return true; } }
-		public static bool IsVersionCached(string url, int version) { return WWW.cache.ContainsKey(WWW.Key(url, version)); }
+		public static bool IsVersionCached(string url, int version) { return WWW.Cached(WWW.Key(url, version)); }
 	}
 
 	public class AssetBundle : Object
