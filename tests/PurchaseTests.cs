@@ -136,7 +136,7 @@ public class PurchaseTests
 			prog.chestLevel = level;
 			prog.numKeys = keys;
 			FPI.inst.loto.finishPinataCallback = finish;
-			UI.GetPage("sc_newSale").Hide();
+			FlashSale.FinishSaleForReal();
 			UI.GetPage("pop_pinataTimeUnlocked").Hide();
 			SaveObject.Save();
 		}

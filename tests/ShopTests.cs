@@ -102,5 +102,6 @@ public class ShopTests
 		Assert.False(FPI.inst.ChestCanBeUpgraded());
 		prog.chestLevel = 2;
 		prog.flashUnlocked = false;
+		FlashSale.FinishSaleForReal();
 	}
 }
