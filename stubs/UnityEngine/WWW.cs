@@ -27,10 +27,11 @@ namespace UnityEngine
 			if (!Cached(key) && File.Exists(path))
 			{
 				cache[key] = File.ReadAllLines(path).Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
-				if (CacheFile(key) != null)
+				string file = CacheFile(key);
+				if (file != null)
 				{
-					Directory.CreateDirectory(Path.GetDirectoryName(CacheFile(key)));
-					File.WriteAllLines(CacheFile(key), cache[key]);
+					Directory.CreateDirectory(Path.GetDirectoryName(file));
+					File.WriteAllLines(file, cache[key]);
 				}
 			}
 			if (cache.TryGetValue(key, out string[] names))
@@ -47,8 +48,9 @@ namespace UnityEngine
 		/// <summary>Whether the bundle is cached, in memory or in the Caching folder left by an earlier start.</summary>
 		internal static bool Cached(string key)
 		{
-			if (!cache.ContainsKey(key) && CacheFile(key) != null && File.Exists(CacheFile(key)))
-				cache[key] = File.ReadAllLines(CacheFile(key));
+			string file = CacheFile(key);
+			if (!cache.ContainsKey(key) && file != null && File.Exists(file))
+				cache[key] = File.ReadAllLines(file);
 			return cache.ContainsKey(key);
 		}
 
