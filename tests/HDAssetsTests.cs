@@ -15,6 +15,11 @@ public class HDAssetsTests
 		GameObject check = new GameObject("check");
 		try
 		{
+			// a bundle that the content server lacks is given up, and the requests after it are still served
+			PuppetMaybeHD.HDMode = true;
+			PlayFab.PlayFabSettings.ContentFolder = Directory.CreateTempSubdirectory().FullName;
+			PABM.PrepareAsset("Environment12_HD");
+			PlayFab.PlayFabSettings.ContentFolder = null;
 			check.AddComponent<TestUsePABM>();
 			Engine.Step(10);
 			Assert.Contains(Engine.AllObjects(), g => g.name == "Environment12(Clone)" && g.transform.position.y == 4000);
@@ -37,14 +42,14 @@ public class HDAssetsTests
 			Console.SetOut(stdout);
 		}
 		string[] lines = log.ToString().Split(Environment.NewLine);
-		string[] expected = { "DOWNLOAD FROM URl a_environment12_v1", "Uninstantiate", "Load bundle from cache environment12", "InstantiateIt2",
+		string[] expected = { "ERROR: [NotFound] -- No content with the key a_environment12_v1", "DOWNLOAD FROM URl a_environment12_v1", "Uninstantiate", "Load bundle from cache environment12", "InstantiateIt2",
 			"StartInstantiate", "InstantiateIt", "1", "Uninstantiate", "StartInstantiate2", "InstantiateIt2", "1" };
 		int found = 0;
 		foreach (string line in lines)
 			if (found < expected.Length && line == expected[found])
 				found++;
 		Assert.Equal(expected.Length, found);
-		Assert.Single(lines, l => l.StartsWith("DOWNLOAD FROM URl"));
+		Assert.Equal(2, lines.Count(l => l.StartsWith("DOWNLOAD FROM URl")));
 		Assert.Single(lines, l => l.StartsWith("Load bundle from cache"));
 	}
 }

@@ -20,8 +20,8 @@ public class MissionTests
 		{
 			Mission2 kills = new Mission2("test_achiev_kills", "testKill", 3);
 			Mission2 best = new Mission2("test_achiev_best", "testBest", 10);
-			// as MissionMaster2.StartWithLoadedLists starts an achievement (level -1)
-			kills.state = best.state = Mission2State.achievement;
+			// started as FPI.StartMissions starts the game's achievements (level -1)
+			MissionMaster2.StartWithLoadedLists(SaveObject.Get<MissionSave>().activeMissions);
 
 			MissionMaster2.Increment("testKill");
 			MissionMaster2.Set("testBest", 4);
@@ -34,6 +34,13 @@ public class MissionTests
 			Assert.Equal(Mission2State.achievement, best.state);
 			Assert.Equal(4f, best.progress);
 			Assert.Equal(new[] { 1f, 4f, 4f }, reported.GetRange(0, 3));
+
+			// a save fed back in skips a finished id no longer defined and resets the accomplished achievement to listen again
+			MissionMaster2.FeedSavedAvailableMissions(SaveObject.Get<MissionSave>().activeMissions, new List<string> { "test_achiev_gone" });
+			Assert.False(MissionMaster2.loading);
+			MissionMaster2.Increment("testKill");
+			Assert.Equal(Mission2State.achievement, kills.state);
+			Assert.Equal(1f, kills.progress);
 		}
 		finally
 		{

@@ -26,6 +26,7 @@ public class MainCharStatePogo : MainCharState {
 
 	#region states
 	public override void OnStart(){
+		numBounces = 3;
 		numSuccess = 0;
 		AudioController.Play("BB3_SFX_Punch_Activate");
 		MainCharState.myChar.playAnim("pogo");

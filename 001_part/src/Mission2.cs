@@ -259,8 +259,8 @@ public class Mission2
     {
         data.progress = 0;
         data.slotIndex = 0;
-        // Writes the data directly, so no listeners are added or removed here.
-        data.state = initialState;
+        // Goes through the state setter, so listeners follow the state it returns to.
+        state = initialState;
     }
 
     public void SetData(Mission2Data data)

@@ -54,8 +54,10 @@ public class MissionMaster2
             livs = finishedIds.Count;
             while (livs-- > 0)
             {
-                // An unknown finished id throws KeyNotFoundException.
-                allMissionsDictionary[finishedIds[livs]].state = Mission2State.finished;
+                // Finished ids no longer defined are skipped.
+                Mission2 finished;
+                if (allMissionsDictionary.TryGetValue(finishedIds[livs], out finished))
+                    finished.state = Mission2State.finished;
             }
         }
         livs = activeMissions.Count;

@@ -91,6 +91,7 @@ public static class PABM {
 			}, e => {
 				PlayFabErrorHandler.HandlePlayFabError(e);
 				ok = false;
+				inQueue = false;
 			});
 		}
 	}
@@ -120,7 +121,7 @@ public static class PABM {
 		get{
 			if (_go == null) {
 				GameObject tmpGo = new GameObject();
-				_go = tmpGo.AddComponent<MonoBehaviour>();
+				_go = tmpGo.AddComponent<PABMBehaviour>();
 				tmpGo.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 			}
 
@@ -198,6 +199,8 @@ public static class PABM {
 						actionQueue.Enqueue (request.callback);
 						ConnectWithPlayfab ();
 					}
+				} else {
+					ContinueDownloadQueue ();
 				}
 			}
 		}
@@ -206,6 +209,7 @@ public static class PABM {
 	static void ContinueDownloadQueue(){
 		if (downloadQueue.Count > 0) {
 			PABMDownloadRequest request = downloadQueue.Dequeue();
+			actionQueue.Dequeue();
 			inQueue = false;
 			GetAssetFromExternalBundle(request.assetName, request.callback, request.downloadIfNotReady);
 		} else {
@@ -265,12 +269,14 @@ public static class PABM {
 
 		if (!string.IsNullOrEmpty(www.error))
 		{
+			www.Dispose();
 			inQueue = false;
 			ContinueDownloadQueue();
 			yield break;
 		}
 
 		FinishDownload(bundleName, www.assetBundle, assetName, callback);
+		www.Dispose();
 	}
 
 
@@ -346,6 +352,8 @@ public static class PABM {
 	static void OnPlayFabError(PlayFabError error)
 	{
 		Debug.LogWarning(string.Format("ERROR: [{0}] -- {1}", error.Error, error.ErrorMessage));
+		inQueue = false;
+		ContinueDownloadQueue();
 	}
 
 	static System.Action<LoginResult> gv;
@@ -360,15 +368,20 @@ public static class PABM {
 		yield return www;
 		if(!string.IsNullOrEmpty(www.error))
 		{
+			www.Dispose();
 			inQueue = false;
 			ContinueDownloadQueue();
 			yield break;
 		}
 
 		FinishDownload(bundleName, www.assetBundle, assetName, callback);
+		www.Dispose();
 
 	}
 
+}
+
+public class PABMBehaviour : MonoBehaviour{
 }
 
 public class PABMDownloadRequest{

@@ -24,7 +24,7 @@ public class SerializedDictionary<T1, T2>
 	public T2 this[T1 key]
 	{
 		get { return lud[key]; }
-		set { lud[key] = value; }
+		set { Add(key, value); }
 	}
 
 	public void Remove(T1 key)

@@ -62,6 +62,12 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			if (type == typeof(MonoBehaviour) || type.IsAbstract)
+			{
+				// as Unity: a script must be a class of its own
+				Debug.LogError("AddComponent asking for invalid component type " + type.Name);
+				return null;
+			}
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
 			components.Add(c);

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		internal static Dictionary<string, string[]> cache = new Dictionary<string, string[]>();
 		int readyFrame = Engine.frameCount + 1;
@@ -53,6 +53,9 @@ namespace UnityEngine
 				cache[key] = File.ReadAllLines(file);
 			return cache.ContainsKey(key);
 		}
+
+		/// <summary>No native memory is held here.</summary>
+		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s).Replace("%20", "+"); }
 	}
