@@ -110,11 +110,53 @@ public class MissionTests
 		Engine.Step(80);
 		Assert.Same(bigJumps, jumpSlot.mission);
 		Assert.Equal(bigJumps.description, jumpStripe.transform.FindChild("description").GetComponent<tk2dTextMesh>().text);
+		// rows hidden under a cover (MissionPage.hideMissions) come back with showMissions
+		page.SendMessage("hideMissions", SendMessageOptions.RequireReceiver);
+		Assert.DoesNotContain(jumpStripe.GetComponentsInChildren<Renderer>(), r => r.enabled);
+		page.SendMessage("showMissions", SendMessageOptions.RequireReceiver);
+		Assert.Contains(jumpStripe.GetComponentsInChildren<Renderer>(), r => r.enabled);
 		// closing the page hands on to the debrief's next screen (FPI.DecideNextDebriefScreen, here holding on a block)
 		FPI.inst.blockNextDebrief = true;
 		UI.Get<UIButton>("bt_missionContinue").Click();
 		Assert.False(page.isShown);
 		Assert.False(FPI.inst.blockNextDebrief);
+		MissionMaster.slots = new MissionSlot[0];
+	}
+
+	[Fact]
+	public void MissionPopupsShowTheirMissionsAndTheQueuedOnesInTurn()
+	{
+		Boot.Game();
+		MissionSlot slot = new MissionSlot();
+		slot.receiveMission(new MissionVO("testLands", "testLand", 1, "Land 2 times", 2, 30));
+		MissionMaster.slots = new[] { slot };
+		// a popup bound to slot 0, with the children its Awake2 looks up
+		GameObject slotPopup = new GameObject("pop_slot0");
+		slotPopup.SetActive(false);
+		new GameObject("pic").AddComponent<tk2dSprite>().transform.parent = slotPopup.transform;
+		tk2dTextMesh slotText = new GameObject("text").AddComponent<tk2dTextMesh>();
+		slotText.transform.parent = slotPopup.transform;
+		MissionPopup popup = slotPopup.AddComponent<MissionPopup>();
+		typeof(MissionPopup).GetField("index", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(popup, 0);
+		slotPopup.SetActive(true);
+		Engine.Step(2);
+
+		UIPage shared = UI.GetPage("pop_missionCleared");
+		tk2dTextMesh sharedText = shared.transform.FindChild("text").GetComponent<tk2dTextMesh>();
+		MissionPopup.showPopup("testPic", "Mission one cleared", false);
+		MissionPopup.showPopup("testPic", "Mission two cleared", false);
+		popup.Show();
+		Assert.Equal("Land 2 times", slotText.text);
+		Assert.Equal("Mission one cleared", sharedText.text);
+		// the slot popup hiding leaves the queue to the shared popup's own hiding
+		popup.Hide();
+		Engine.Step(40);
+		Assert.Equal("Mission one cleared", sharedText.text);
+		Engine.Step(120);
+		Assert.Equal("Mission two cleared", sharedText.text);
+		Engine.Step(160);
+		Assert.False(shared.isShown);
+		Object.Destroy(slotPopup);
 		MissionMaster.slots = new MissionSlot[0];
 	}
 }

@@ -96,11 +96,12 @@ public partial class MissionMaster {
 		string newVal		= val.ToString();
 		List<char> chars	= new List<char>(newVal.ToCharArray());
 		int index			= chars.Count;
+		int first			= 0;
 		if (newVal.IndexOf("-") == 0) {
-			index--;
+			first = 1;
 		}
-		// Stops at index 3 so no comma lands before the first digit group.
-		while (index - 3 > 0) {
+		// Stops 3 past the first digit so no comma lands before the first digit group.
+		while (index - 3 > first) {
 			index -= 3;
 			chars.Insert(index, ',');
 		}
@@ -319,8 +320,7 @@ public partial class MissionMaster {
 					finalOptions.Add(option);
 				} 
 			}
-			// Random.value can return 1, which would index one past the end of the list.
-			return finalOptions[(int)(finalOptions.Count * UnityEngine.Random.value)];
+			return finalOptions[UnityEngine.Random.Range(0, finalOptions.Count)];
 		
 		}
 		// With no candidate, the slot receives the shared placeholder instead of null.

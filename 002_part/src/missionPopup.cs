@@ -45,6 +45,12 @@ public class MissionPopup : UIPage {
 		if( transform.FindChild("progression") != null ) {
 			progress = transform.FindChild( "progression" ).GetComponent<tk2dClippedSprite>();
 		}
+		if( transform.FindChild("pic") != null ) {
+			pic = transform.FindChild( "pic" ).GetComponent<tk2dSprite>();
+		}
+		if( transform.FindChild("text") != null ) {
+			text = transform.FindChild( "text" ).GetComponent<tk2dTextMesh>();
+		}
 		if( !achievement ) {
 			if( index == -1 ) {
 				instance = this;
@@ -68,8 +74,9 @@ public class MissionPopup : UIPage {
 
 	public override void Hide( bool instant = false, bool noReaction = false ) {
 		base.Hide( instant, noReaction );
-		// Twenty frames after hiding, the queue is advanced and the next popup shown.
-		PuppetMaster.WaitToDo( checkIfPopupAgain, 20, "MissionPopup", GameState.Generic, 0, UpdatePhase.Update );
+		// Twenty frames after a shared popup hides, the queue is advanced and the next popup shown.
+		if( this == instance || this == instanceAchievement )
+			PuppetMaster.WaitToDo( checkIfPopupAgain, 20, "MissionPopup", GameState.Generic, 0, UpdatePhase.Update );
 	}
 
 	void checkIfPopupAgain() {
@@ -114,6 +121,13 @@ public class MissionPopup : UIPage {
 		}
 		if( pop.progress != null ) {
 			pop.progress.spriteId = pop.progress.GetSpriteIdByName( "shop_item_missionCleared" );
+		}
+		if( pop.text != null ) {
+			pop.text.text = om.description;
+			pop.text.Commit();
+		}
+		if( pop.pic != null ) {
+			pop.pic.spriteId = pop.pic.GetSpriteIdByName( om.pic );
 		}
 		pop.Show( false,false );
 		// Each popup hides itself after 120 frames.

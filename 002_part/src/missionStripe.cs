@@ -141,7 +141,7 @@ public class MissionStripe : MonoBehaviour {
 	/// </summary>
 	/// <param name="val">If set to <c>true</c> value.</param>
 	void visible( bool val ) {
-		// Hiding also sets noMission, which forceInvisible and forceVisible then respect.
+		// Hiding also sets noMission, which forceVisible then respects.
 		noMission = !val;
 		foreach( Renderer r in GetComponentsInChildren<Renderer>() ) {
 			r.enabled = val;
@@ -166,9 +166,11 @@ public class MissionStripe : MonoBehaviour {
 	/// Hide this mission because there's somehing on top of it (like the badge stuff)
 	/// </summary>
 	internal void forceInvisible() {
-		// Rows already hidden for lacking a mission stay hidden and keep their noMission flag.
+		// Rows already hidden for lacking a mission stay hidden and keep their noMission flag; the
+		// others keep theirs unset, so forceVisible shows them again.
 		if( !noMission ) {
 			visible( false );
+			noMission = false;
 		}
 	}
 
