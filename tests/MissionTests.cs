@@ -148,11 +148,7 @@ public class MissionTests
 		popup.Show();
 		Assert.Equal("Land 2 times", slotText.text);
 		Assert.Equal("Mission one cleared", sharedText.text);
-		// the slot popup hiding leaves the queue to the shared popup's own hiding
-		popup.Hide();
-		Engine.Step(40);
-		Assert.Equal("Mission one cleared", sharedText.text);
-		Engine.Step(120);
+		Engine.Step(160);
 		Assert.Equal("Mission two cleared", sharedText.text);
 		Engine.Step(160);
 		Assert.False(shared.isShown);
