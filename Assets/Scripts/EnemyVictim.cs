@@ -7,7 +7,7 @@ public class EnemyVictim : MonoBehaviour
 {
 	public int life = 40;
 
-	public void Start2(bool flip)
+	public void StartLife(bool flip)
 	{
 		transform.localScale = new Vector3(flip ? -1 : 1, 1, 1);
 		Puppet pup = GetComponent<Puppet>();

@@ -69,7 +69,7 @@ public class GameHelper : MonoBehaviour
 
 	public void spawnParticles(MainChar target, string path, float offsetX, float offsetY, float offsetZ, int delay = 0)
 	{
-		target.GetComponent<Puppet>().WaitToDo(() => Puppet.instantiate(path, target.transform.position + new Vector3(offsetX, offsetY, offsetZ)).GetComponent<EnemyVictim>().Start2(false), delay);
+		target.GetComponent<Puppet>().WaitToDo(() => Puppet.instantiate(path, target.transform.position + new Vector3(offsetX, offsetY, offsetZ)).GetComponent<EnemyVictim>().StartLife(false), delay);
 	}
 
 	public void OpenPortal() { riftLevel = SaveObject.Get<Progress>().rift; }

@@ -60,7 +60,7 @@ public class LastBoss : Base
             pup.WaitToDo(() => {
                 aud = AudioController.Play("BB3_SFX_Final_Boss_Cooking_loop");
             },20,"sizzle",UpdatePhase.D);
-            MainChar.instance.centerBurrito3(2);
+            MainChar.instance.centerBurrito(2);
         }
     }
 
@@ -83,9 +83,9 @@ public class LastBoss : Base
     /// </summary>
     void update()
     {
-        Vector3 rot = transform.position;
-        rot.y = MainChar.instance.y;
-        transform.position = rot;
+        Vector3 pos = transform.position;
+        pos.y = MainChar.instance.y;
+        transform.position = pos;
         if (x <= MainChar.instance.x)
         {
             StopMainChar();
@@ -123,17 +123,17 @@ public class LastBoss : Base
 
         phase += .08f;
 
-        Vector3 rot = transform.position;
-        transform.position = rot;
+        Vector3 pos = transform.position;
+        transform.position = pos;
     }
 
     /// <summary>
-    /// Each hit removes 50 plus p from the saved health, so p = 10 takes 1500 down to 1440.
+    /// Each hit removes 50 plus speed from the saved health, so speed = 10 takes 1500 down to 1440.
     /// </summary>
-    public void GetHurt(float p)
+    public void GetHurt(float speed)
     {
         AudioController.Play("BB3_SFX_Final_Boss_Impact");
-        SaveObject.Get<Progress>().lastBossHealth -= 50 + p;
+        SaveObject.Get<Progress>().lastBossHealth -= 50 + speed;
         GameHelper.instance.UpdateLastBossHealth(SaveObject.Get<Progress>().lastBossHealth / bossHealth);
         // At zero or below the explode path runs; otherwise the clip restarts at "kickback".
         if (SaveObject.Get<Progress>().lastBossHealth <= 0)
@@ -155,7 +155,7 @@ public class LastBoss : Base
         // Cancels the player's pending "CompileRun" so it cannot fire during the explosion.
         MainChar.instance.GetComponent<Puppet>().CancelWaitToDo("CompileRun");
         mc.gotoAndPlay("explode");
-        MainChar.instance.centerBurrito4(2);
+        MainChar.instance.centerBurrito(2);
     }
     
     /// <summary>

@@ -188,8 +188,6 @@ public class MainChar : MonoBehaviour
 	}
 
 	public void centerBurrito(int tenths) { Center(0, tenths / 10f); }
-	public void centerBurrito3(int tenths) { centerBurrito(tenths); }
-	public void centerBurrito4(int tenths) { centerBurrito(tenths); }
 
 	/// <summary>
 	/// Stops vertical movement for some frames; -1 until the next boost.
@@ -309,6 +307,6 @@ public class MainChar : MonoBehaviour
 
 	public void SpawnPinataFairy()
 	{
-		Puppet.instantiate("enemies/PinataFairy", transform.position + new Vector3(800, 300, 0)).GetComponent<EnemyVictim>().Start2(false);
+		Puppet.instantiate("enemies/PinataFairy", transform.position + new Vector3(800, 300, 0)).GetComponent<EnemyVictim>().StartLife(false);
 	}
 }

@@ -49,7 +49,7 @@ public class MainCharStatePogo : MainCharState {
 
 		success = false;
 		MainCharState.pup.SetUpdate(updateCol, "updateColForPogo");
-		Puppet.instantiate("enemies/02_particles/pogoPartGummy", MainCharState.myChar.transform.position).GetComponent<EnemyVictim>().Start2(false);
+		Puppet.instantiate("enemies/02_particles/pogoPartGummy", MainCharState.myChar.transform.position).GetComponent<EnemyVictim>().StartLife(false);
 
 		alreadyFinished = false;
 
@@ -61,8 +61,7 @@ public class MainCharStatePogo : MainCharState {
 			GameMaster.playerStats.specialEvents.Add(SpecialEvent.FirstPogoHit);
 
 			MainCharState.pup.WaitToDo( delegate () {
-				UIPage page = UI.GetPage("pop_tutoPunchGlove", true);
-				page.Show();
+				UI.GetPage("pop_tutoPunchGlove", true).Show();
 			} , 15);
 
 			MainCharState.pup.WaitToDo( delegate() {
