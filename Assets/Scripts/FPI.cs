@@ -220,7 +220,7 @@ public class FPI : MonoBehaviour
 	{
 		RealTimeClock.Initialize();
 		
-		Master.caller.Listen("TimeHasPassed", NormalStart2);
+		Master.caller.Listen("TimeHasPassed", OnTimeHasPassed);
 		PuppetMaster.WaitToDo(GameHelper.SetupAdSpawnTime, 10);
 
 		if(!Master.ingame)
@@ -250,7 +250,7 @@ public class FPI : MonoBehaviour
 	
 	bool immediate = false;
 	public bool realReset = false;
-	void NormalStart2()
+	void OnTimeHasPassed()
 	{
 		resetMe = realReset = true;
 		immediate = true;
@@ -296,26 +296,26 @@ public class FPI : MonoBehaviour
 	
 	void CheckShopBought(Mission2 mission)
 	{
-        Vector2[] cas = Master.caller.Echo<Vector2>("checkBoughtAdvancement");
+        Vector2[] advancements = Master.caller.Echo<Vector2>("checkBoughtAdvancement");
 		Vector2 total = new Vector2();
-		int n = cas.Length;
+		int n = advancements.Length;
 		while(n-- >0 )
 		{
-			total += cas[n];
+			total += advancements[n];
 		}
 		
 		mission.progress = total.x / total.y;
 	}
 	
-	void OnAchievement2(Mission2Data obj)
+	void OnAchievement2(Mission2Data data)
 	{
-				Debug.Log ("Achievement Update " + obj.id + " " + obj.progress);
-				Social.ReportProgress (androidAchievementsDictionairy [obj.id], MissionMaster2.Get (obj.id).progressPercent, AchievementReported);
+				Debug.Log ("Achievement Update " + data.id + " " + data.progress);
+				Social.ReportProgress (androidAchievementsDictionairy [data.id], MissionMaster2.Get (data.id).progressPercent, AchievementReported);
 	}
 	
-	void AchievementReported(bool obj)
+	void AchievementReported(bool success)
 	{
-		Debug.Log("Just awarded this achievment: " + obj);
+		Debug.Log("Just awarded this achievment: " + success);
 	}
 
 
@@ -469,7 +469,7 @@ public class FPI : MonoBehaviour
 			else 
 			if(resetMe)
 			{
-				(RealTimeClock.instance as RealTimeClock).doNotNewSession = true;
+				RealTimeClock.instance.doNotNewSession = true;
 
 				Progress prog = SaveObject.Get<Progress>();
 				Times times = SaveObject.Get<Times>();
@@ -957,7 +957,7 @@ public class FPI : MonoBehaviour
 			bonus*=2;
 		}
 		
-		long addMoney = Mathf.RoundToInt((long)SaveObject.Get<Progress>().goldsInChest) * bonus;
+		long addMoney = Mathf.RoundToInt(SaveObject.Get<Progress>().goldsInChest) * bonus;
 		SaveObject.Get<Progress>().golds += addMoney;
 		SaveObject.Get<KongStats>().earn += addMoney;//#hit
 		
@@ -1135,12 +1135,11 @@ public class FPI : MonoBehaviour
 	public void GetChestMoneyDoubleOnAd()
 	{
 		GetChestMoneyDouble(null);
-		string eventn="ad_end";
 		Dictionary<string, object> paramsT = new Dictionary<string, object>();
 		paramsT.Add("reward", "Double chest money");
 		paramsT.Add("ad_type", "Rewarded Video");
 		paramsT.Add("context_of_offer", "Double chest offer");
-		KongregateGameObject.AddEvent(eventn, paramsT);
+		KongregateGameObject.AddEvent("ad_end", paramsT);
 	}
 	
 	public void OnShowHub(UIItem itm)
@@ -1264,12 +1263,11 @@ public class FPI : MonoBehaviour
 		
 		if(!forIntro)
 		{
-			string eventn="ad_end";
 			Dictionary<string, object> paramsT = new Dictionary<string, object>();
 			paramsT.Add("reward", "Pinata cards");
 			paramsT.Add("ad_type", "Rewarded Video");
 			paramsT.Add("context_of_offer", "Pinata offer");
-			KongregateGameObject.AddEvent(eventn, paramsT);
+			KongregateGameObject.AddEvent("ad_end", paramsT);
 		}
 	}
 
