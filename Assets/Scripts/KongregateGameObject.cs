@@ -314,12 +314,12 @@ public class KongregateGameObject : MonoBehaviour , IStoreListener
 
 	public long currencySpent2 {
 		get {
-			return ShopStats.keysForChest[(int)SaveObject.Get<Progress>().chestLevel];
+			return ShopStats.keysForChest[SaveObject.Get<Progress>().chestLevel];
 		}
 	}
 	public long currencyBalance2 {
 		get {
-			return SaveObject.Get<Progress>().numKeys - ShopStats.keysForChest[(int)SaveObject.Get<Progress>().chestLevel];
+			return SaveObject.Get<Progress>().numKeys - ShopStats.keysForChest[SaveObject.Get<Progress>().chestLevel];
 		}
 	}
 
@@ -337,7 +337,7 @@ public class KongregateGameObject : MonoBehaviour , IStoreListener
 
 	public long currencyBalance {
 		get {
-			return (long)SaveObject.Get<Progress>().golds;
+			return SaveObject.Get<Progress>().golds;
 		}
 	}
 
@@ -349,7 +349,7 @@ public class KongregateGameObject : MonoBehaviour , IStoreListener
 
 	public int numDoorsPassed {
 		get {
-			return SaveObject.Get<Progress>().numDoors + (int)SaveObject.Get<Progress>().rift;
+			return SaveObject.Get<Progress>().numDoors + SaveObject.Get<Progress>().rift;
 		}
 	}
 

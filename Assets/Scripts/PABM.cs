@@ -67,15 +67,15 @@ public static class PABM {
 
 
 	static Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
-	static bool ok = false;
+	static bool loginStarted = false;
 	static string currentPlatform;
 	static Queue<PABMDownloadRequest> downloadQueue = new Queue<PABMDownloadRequest>();
 	static Queue<System.Action<GameObject>> actionQueue = new Queue<System.Action<GameObject>>();
 
 	static void ConnectWithPlayfab(){
-		if (!ok) {
+		if (!loginStarted) {
 			Debug.Log("Connect With Playfab");
-			ok = true;
+			loginStarted = true;
 			var request = new LoginWithCustomIDRequest{
 				CustomId = DeviceID.id,
 				CreateAccount = true,
@@ -90,7 +90,7 @@ public static class PABM {
 				ContinueDownloadQueue();
 			}, e => {
 				PlayFabErrorHandler.HandlePlayFabError(e);
-				ok = false;
+				loginStarted = false;
 				inQueue = false;
 			});
 		}
@@ -107,8 +107,7 @@ public static class PABM {
 			return null;
 
 		if (cache.ContainsKey(assetName)) {
-			var obj = cache [assetName];
-			return obj;
+			return cache [assetName];
 		}
 
 
@@ -151,12 +150,12 @@ public static class PABM {
 		//If it's already loaded, call the action with the asset returned
 		if (cache.ContainsKey(assetName))
 		{
-			var a = cache[assetName];
+			var asset = cache[assetName];
 
-			if (callback != null) callback(a);
+			if (callback != null) callback(asset);
 			Debug.Log("1");
 			ContinueDownloadQueue();
-			return a;
+			return asset;
 		}
 
 		string bundle = GetBundleOfAsset(assetName);
@@ -255,10 +254,10 @@ public static class PABM {
 	{
 		inQueue = true;
 		Debug.Log("Load bundle from cache " + bundleName);
-		go.StartCoroutine(LoadBundleFromCache2(bundleName, assetName, callback));
+		go.StartCoroutine(LoadBundleFromCacheRoutine(bundleName, assetName, callback));
 	}
 
-	static IEnumerator LoadBundleFromCache2(string bundleName, string assetName, System.Action<GameObject> callback)
+	static IEnumerator LoadBundleFromCacheRoutine(string bundleName, string assetName, System.Action<GameObject> callback)
 	{
 		yield return Caching.ready;
 

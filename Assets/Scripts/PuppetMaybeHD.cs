@@ -55,8 +55,7 @@ public static class PuppetMaybeHD  {
 		} else {
 			var go = GetHDVersion(poolPath);
 			if( go != null){
-				var obj = Puppet.instantiate(go, pos, items);
-				return obj;
+				return Puppet.instantiate(go, pos, items);
 			} else {
 				return Puppet.instantiate(poolPath, pos, items);
 			}

@@ -146,11 +146,11 @@ public class RealTimeClock : MonoBehaviour {
 
 
 		//chest
-		if ((float)times.lastChestOpened == 0){
+		if (times.lastChestOpened == 0){
 			times.lastChestOpened = 10;
 		}
 
-		float lastMoneysInChest = (long)prog.goldsInChest;
+		float lastMoneysInChest = prog.goldsInChest;
 		//if hacked
 		if (times.now < times.lastChestOpened){
 			times.lastChestOpened = times.now;
@@ -160,9 +160,9 @@ public class RealTimeClock : MonoBehaviour {
 		// The chest fills linearly. With 6 hours and a chestMax of 30000, 3 hours after opening it
 		// holds 15000.
 		prog.goldsInChest = (long)((times.now - times.lastChestOpened) / (hoursToFillChest*60*60) * chestMax);
-		if ((long)prog.goldsInChest >= chestMax){
+		if (prog.goldsInChest >= chestMax){
 			// ChestMax fires only on the tick where the chest first reaches the cap.
-			if (lastMoneysInChest < (float)chestMax)
+			if (lastMoneysInChest < chestMax)
 				FPI.inst.ChestMax();
 			prog.goldsInChest = chestMax;
 		}
@@ -183,13 +183,13 @@ public class RealTimeClock : MonoBehaviour {
 
 		if (seeingChest){
 			Transform tr = UI.Get("bt_getChestMoney").transform;
-			bool btnable = (long)prog.goldsInChest > 1;
+			bool btnable = prog.goldsInChest > 1;
 			tr.FindChild("shader").GetComponent<Renderer>().enabled = !btnable;
 			tr.GetComponent<UIButton>().available = btnable;
 		}
 	}
 	void UpdatePinataTick(){
-		if ((int)SaveObject.Get<Progress>().chestLevel < 2)
+		if (SaveObject.Get<Progress>().chestLevel < 2)
 			return;
 		// Values under 100 count as unset, which puts the first refill 5 seconds away.
 		if (times.lastPinataTick < 100){
@@ -234,10 +234,10 @@ public class RealTimeClock : MonoBehaviour {
 	}
 	public bool doNotNewSession;
 	public bool fartherThanFirstScreen;
-	void OnApplicationPause(bool focusStatus){
+	void OnApplicationPause(bool paused){
 		// Unity passes true when the app is being paused, so the tick runs as it goes to the
 		// background.
-		if (focusStatus){
+		if (paused){
 			UpdateTimeInside();
 		}
 	}
