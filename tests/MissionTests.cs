@@ -130,7 +130,7 @@ public class MissionTests
 		MissionSlot slot = new MissionSlot();
 		slot.receiveMission(new MissionVO("testLands", "testLand", 1, "Land 2 times", 2, 30));
 		MissionMaster.slots = new[] { slot };
-		// a popup bound to slot 0, with the children its Awake2 looks up
+		// a popup bound to slot 0, with the children its OnAwake looks up
 		GameObject slotPopup = new GameObject("pop_slot0");
 		slotPopup.SetActive(false);
 		new GameObject("pic").AddComponent<tk2dSprite>().transform.parent = slotPopup.transform;

@@ -24,17 +24,16 @@ public class LeftenMe : MonoBehaviour
         // shift.
         if (lRot == rot)
         {
-            Vector2 b = GetBounds();
-            float sqrMagnitude = (b - lbds).sqrMagnitude;
+            Vector2 bounds = GetBounds();
 
             // Moves only when the bounds change by more than sqrt 3 in total, about 1.7 units, to
             // avoid jitter.
-            if (sqrMagnitude > 3)
+            if ((bounds - lbds).sqrMagnitude > 3)
             {
-                lbds = b;
+                lbds = bounds;
                 Vector3 localPos = transform.localPosition;
                 localPos.x = originalX;
-                localPos.x -= b.x;
+                localPos.x -= bounds.x;
                 transform.localPosition = localPos;
             }
 

@@ -47,14 +47,14 @@ public class LocalizedTextMesh : MonoBehaviour
 
     private void OnEnable()
     {
-        StartCoroutine(OnLocalize0());
+        StartCoroutine(LocalizeAtEndOfFrame());
     }
 
     /// <summary>
     /// Waits to the end of the frame before choosing a font, so the localized text and language are
     /// in place.
     /// </summary>
-    private IEnumerator OnLocalize0()
+    private IEnumerator LocalizeAtEndOfFrame()
     {
         yield return new WaitForEndOfFrame();
         OnLocalize();

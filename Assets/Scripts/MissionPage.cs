@@ -22,7 +22,7 @@ public class MissionPage : UIPage {
 	/// Temporarily activates the object and detaches it from an inactive parent so
 	/// GetComponentsInChildren finds the stripes, then restores both.
 	/// </summary>
-	protected override void Awake2() {
+	protected override void OnAwake() {
 		bool activated		= gameObject.activeSelf;
 		if (!activated) {
 			gameObject.SetActive(true);
@@ -50,7 +50,7 @@ public class MissionPage : UIPage {
 			transform.parent = oldParent;
 		}
 		
-		base.Awake2();
+		base.OnAwake();
 	}
 
 	protected int compare(MissionStripe x, MissionStripe y) {

@@ -40,7 +40,7 @@ public class MissionPopup : UIPage {
 	/// A popup with index -1 becomes the shared mission popup, the achievement one becomes the
 	/// shared achievement popup, and any other index is bound to that slot one frame later.
 	/// </summary>
-	protected override void Awake2 () {
+	protected override void OnAwake () {
 
 		if( transform.FindChild("progression") != null ) {
 			progress = transform.FindChild( "progression" ).GetComponent<tk2dClippedSprite>();
@@ -62,7 +62,7 @@ public class MissionPopup : UIPage {
 			title = transform.FindChild( "title" ).GetComponent<tk2dTextMesh>();
 			instanceAchievement = this;
 		}
-		base.Awake2();
+		base.OnAwake();
 
 	}
 

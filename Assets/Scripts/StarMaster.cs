@@ -39,17 +39,17 @@ public class StarMaster : MonoBehaviour {
 
 	public void MakeDots() {
 		// The line is drawn before its points are set, then drawn again after filling them.
-		var l = new VectorLine("Dots", new List<Vector2>(), fullGraph, 71f, LineType.Points);
-		l.Draw();
-		l.points2 = new List<Vector2>();
+		var line = new VectorLine("Dots", new List<Vector2>(), fullGraph, 71f, LineType.Points);
+		line.Draw();
+		line.points2 = new List<Vector2>();
 		// Only the first 60 points are drawn; ten are added here.
-		l.drawEnd = 60;
+		line.drawEnd = 60;
 		int i = 10;
 		while (i-->0) {
-			MakeADot(l.points2);
+			MakeADot(line.points2);
 		}
 
-		l.Draw();
+		line.Draw();
 	}
 
 	void MakeADot(List<Vector2> lst) {

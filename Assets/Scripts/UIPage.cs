@@ -17,10 +17,10 @@ public class UIPage : UIItem
 
 	void Awake()
 	{
-		Awake2();
+		OnAwake();
 	}
 
-	protected virtual void Awake2() { }
+	protected virtual void OnAwake() { }
 
 	public virtual void Show(bool instant = false, bool openAnyway = false)
 	{
