@@ -216,9 +216,9 @@ public class Mission2
         return this;
     }
 
-    internal Mission2 SetCheck(Action<Mission2> CheckShopBought)
+    internal Mission2 SetCheck(Action<Mission2> check)
     {
-        return SetCustomTrigger(trigger + checkSuffix, CheckShopBought);
+        return SetCustomTrigger(trigger + checkSuffix, check);
     }
 
     private void Reset()

@@ -41,15 +41,15 @@ public class MissionFinishedGauge : MonoBehaviour {
 	}
 
 	void simpleUpdate() {
-		int ma = MissionMaster.getCompletedMissionCount();
+		int completed = MissionMaster.getCompletedMissionCount();
 		// Clamped so the text and fill never exceed the target, e.g. 130 done with max 100 shows
 		// 100/100.
-		ma = Mathf.Min(ma, max);
-		text.text = ma+"/"+max+"|info_quests_completion";
-		gauge.clipTopRight = new Vector2( ma/(float)max, 1f  );
+		completed = Mathf.Min(completed, max);
+		text.text = completed+"/"+max+"|info_quests_completion";
+		gauge.clipTopRight = new Vector2( completed/(float)max, 1f  );
 		// Integer division, so this is only true once the count reaches max; a max of zero would
 		// throw here.
-		if( ma/max >= 1 ) {
+		if( completed/max >= 1 ) {
 			completedSprite.color = new Color(1,1,1,1);
 		} else {
 			completedSprite.color = new Color(1,1,1,0);

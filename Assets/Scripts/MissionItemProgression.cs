@@ -9,7 +9,7 @@ public class MissionItemProgression : MonoBehaviour, IMission_Component {
 	MissionStripe myMaster;
 
 	tk2dClippedSprite pic;
-	tk2dSprite pic2;
+	tk2dSprite plainPic;
 
 	public string rewardSpriteName;
 
@@ -19,7 +19,7 @@ public class MissionItemProgression : MonoBehaviour, IMission_Component {
 		myMaster = item;
 		pic = GetComponentInChildren<tk2dClippedSprite>();
 		if( pic == null ) {
-			pic2 = GetComponentInChildren<tk2dSprite>();
+			plainPic = GetComponentInChildren<tk2dSprite>();
 		} else {
 			// The starting sprite is remembered so an unfinished mission can switch back from the
 			// reward sprite.
@@ -39,11 +39,11 @@ public class MissionItemProgression : MonoBehaviour, IMission_Component {
 				// zero gives a division by zero.
 				pic.clipTopRight = new Vector2( 1f, (float)myMaster.infos.mission.advancement / (float)myMaster.infos.mission.goal );
 			}
-		} else if( pic2 != null ) {
+		} else if( plainPic != null ) {
 			if( myMaster.infos.finished ) {
-				pic2.GetComponent<Renderer>().enabled = true;
+				plainPic.GetComponent<Renderer>().enabled = true;
 			} else {
-				pic2.GetComponent<Renderer>().enabled = false;
+				plainPic.GetComponent<Renderer>().enabled = false;
 			}
 		}
 	}
@@ -60,8 +60,8 @@ public class MissionItemProgression : MonoBehaviour, IMission_Component {
 		if( pic != null ) {
 			pic.spriteId = pic.GetSpriteIdByName( rewardSpriteName );
 			pic.clipTopRight = Vector2.one;
-		} else if( pic2 != null ) {
-			pic2.GetComponent<Renderer>().enabled = true;
+		} else if( plainPic != null ) {
+			plainPic.GetComponent<Renderer>().enabled = true;
 		}
 
 	}

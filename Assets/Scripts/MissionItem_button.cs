@@ -4,14 +4,14 @@ using System;
 public class MissionItem_button : UIButton {
 
 	tk2dBaseSprite sprite;
-	tk2dSprite sprite2;
+	tk2dSprite mark;
 	Action act;
 	tk2dTextMesh txt;
 
 	public void init( MissionStripeController item ) {
 		sprite = GetComponent<tk2dBaseSprite>();
 		// Requires a child named "mark"; otherwise init throws.
-		sprite2 = transform.FindChild( "mark" ).GetComponent<tk2dSprite>();
+		mark = transform.FindChild( "mark" ).GetComponent<tk2dSprite>();
 		txt = GetComponentInChildren<tk2dTextMesh>();
 		act = item.buy;
 	}
@@ -26,14 +26,14 @@ public class MissionItem_button : UIButton {
 		// The base sprite is dimmed, the mark hidden and the text faded to show the mission cannot
 		// be bought.
 		sprite.color = new Color(0,0,0,0.3f);
-		sprite2.color = new Color(0,0,0,0f);
+		mark.color = new Color(0,0,0,0f);
 		txt.color = new Color(1,1,1,0.3f);
 
 	}
 
 	public void onCanBeBought() {
 		sprite.color = new Color(0,0,0,1);
-		sprite2.color = new Color(0,0,0,1);
+		mark.color = new Color(0,0,0,1);
 		txt.color = new Color(1,1,1,1);
 	}
 }

@@ -74,13 +74,7 @@ public partial class MissionMaster {
 	}
 
 	public static void startMissions() {
-		bool loaded;
-		if (load()) {
-			loaded = true;
-		} else {
-			loaded = false;
-		}
-		if (!loaded) {
+		if (!load()) {
 			getNewMissions();
 		}
 		ready = true;
@@ -111,38 +105,36 @@ public partial class MissionMaster {
 
 	}
 	public static bool aMissionHasFinished() {
-		bool value		= false;
-		
-		foreach (MissionSlot mission in slots) {
+		foreach (MissionSlot slot in slots) {
 			
-			if (mission.mission != null && mission.mission.missionStatus == MissionStatus.finishedThisRun) {
+			if (slot.mission != null && slot.mission.missionStatus == MissionStatus.finishedThisRun) {
 				return true;
 			}
 		}
-		return value;
+		return false;
 	}
 
-	public static bool checkMission(MissionSlot mission) {
-		return mission.mission.advancement >= mission.mission.goal; 
+	public static bool checkMission(MissionSlot slot) {
+		return slot.mission.advancement >= slot.mission.goal; 
 	}
 
 	public static MissionSlot getMissionSlot(string id) {
-		foreach (MissionSlot mission in slots) {
-			if (mission.mission.id == id) return mission;
+		foreach (MissionSlot slot in slots) {
+			if (slot.mission.id == id) return slot;
 		}
 		return null;
 	}
 	
 	public static MissionVO getMissionByGroup(string group) {
-		foreach (MissionSlot mission in slots) {
-			if (mission.mission.group == group) return mission.mission;
+		foreach (MissionSlot slot in slots) {
+			if (slot.mission.group == group) return slot.mission;
 		}
 		return null;
 	}
 
 	public static MissionSlot getMissionSlotFromTrigger(string trigger) {
-		foreach (MissionSlot mission in slots) {
-			if (mission.mission.trigger == trigger) return mission;
+		foreach (MissionSlot slot in slots) {
+			if (slot.mission.trigger == trigger) return slot;
 		}
 		return null;
 	}
@@ -163,27 +155,27 @@ public partial class MissionMaster {
 				call(name);
 			}
 			else {
-				MissionSlot mission = getMissionSlotFromTrigger(name);
-				if (mission != null) {
-					mission.mission.advancement = inc;
-					mission.mission.advancement = Mathf.Min(mission.mission.goal, mission.mission.advancement);
-					mission.simpleUpdate();
+				MissionSlot slot = getMissionSlotFromTrigger(name);
+				if (slot != null) {
+					slot.mission.advancement = inc;
+					slot.mission.advancement = Mathf.Min(slot.mission.goal, slot.mission.advancement);
+					slot.simpleUpdate();
 				}
 			}
 		}
 		if (achievements.Length > 0) {
-			foreach (AchievementSlot mission in achievements) {
+			foreach (AchievementSlot slot in achievements) {
 				
 				// Only achievements still open are touched; keepHighest keeps the best value seen
 				// instead of the latest one.
-				if (mission.mission.trigger == name && mission.mission.missionStatus == MissionStatus.achievement ) {
+				if (slot.mission.trigger == name && slot.mission.missionStatus == MissionStatus.achievement ) {
 					if (keepHighest) {
-						mission.mission.advancement = Mathf.Max(mission.mission.advancement, inc);
+						slot.mission.advancement = Mathf.Max(slot.mission.advancement, inc);
 					} else {
-						mission.mission.advancement = inc;
+						slot.mission.advancement = inc;
 					}
-					mission.mission.advancement = Mathf.Min(mission.mission.goal, mission.mission.advancement);
-					mission.simpleUpdate();
+					slot.mission.advancement = Mathf.Min(slot.mission.goal, slot.mission.advancement);
+					slot.simpleUpdate();
 				
 				}
 			}
@@ -197,11 +189,11 @@ public partial class MissionMaster {
 			if (inc == 1) {
 				call(name);
 			} else {
-				MissionSlot mission = getMissionSlotFromTrigger(name);
-				if (mission != null) {
-					mission.mission.advancement += inc;
-					mission.mission.advancement = Mathf.Min(mission.mission.goal, mission.mission.advancement);
-					mission.simpleUpdate();
+				MissionSlot slot = getMissionSlotFromTrigger(name);
+				if (slot != null) {
+					slot.mission.advancement += inc;
+					slot.mission.advancement = Mathf.Min(slot.mission.goal, slot.mission.advancement);
+					slot.simpleUpdate();
 				}
 			}
 		}
@@ -221,12 +213,12 @@ public partial class MissionMaster {
 	}
 	public static void beginGameplay() {
 		if (!progressLocked) {
-			foreach (MissionSlot mission in slots) {
-				mission.beginGameplay();
+			foreach (MissionSlot slot in slots) {
+				slot.beginGameplay();
 			}
 		}
-		foreach (AchievementSlot mission in achievements) {
-			mission.beginGameplay();
+		foreach (AchievementSlot slot in achievements) {
+			slot.beginGameplay();
 		}
 	}
 	public static void	addMission(MissionVO mission) {
@@ -234,9 +226,7 @@ public partial class MissionMaster {
 		if (!missions.ContainsKey(mission.group)) {
 			missions.Add(mission.group, new List<MissionVO>());
 		}
-		List<MissionVO> momo = missions[mission.group];
-
-		momo.Add(mission);
+		missions[mission.group].Add(mission);
 	}
 	public static void unlock(string key) {
 		foreach (KeyValuePair<string, List<MissionVO>> set in missions) {
@@ -331,9 +321,9 @@ public partial class MissionMaster {
 	/// Only chosen or disabled missions block a group; a finished one in a slot leaves the group
 	/// open.
 	/// </summary>
-	private static bool groupAlreadyTaken(string p) {
+	private static bool groupAlreadyTaken(string group) {
 		foreach (MissionSlot slot in slots) {
-			if (slot.mission != null && slot.mission.group == p) {
+			if (slot.mission != null && slot.mission.group == group) {
 				
 				if (slot.mission.missionStatus == MissionStatus.chosen || slot.mission.missionStatus == MissionStatus.disabled) {
 					
@@ -483,7 +473,7 @@ public partial class MissionMaster {
 		List<Hashtable> stacks = new List<Hashtable>();
 		Hashtable table = ht;
 		stacks.Add(ht);
-		bool recordAdvancement = false;
+		bool recordPairs = false;
 		while ((index += 1) < length) {
 			char character = chars[index];
 			if (character == '[') {
@@ -492,15 +482,15 @@ public partial class MissionMaster {
 				stacks.Add(table);
 				depth++;
 				lastStart = index;
-				recordAdvancement = true;
+				recordPairs = true;
 			} else if (character == ']') {
 				depth--;
 				// Only innermost brackets hold pairs; after a nested ']' the flag is off, so outer
 				// lists keep only child tables.
-				if (recordAdvancement) {
-					string[] keys = str.Substring(lastStart + 1, index - lastStart - 1).Split('=');
-					if (keys.Length > 1) {
-						table.Add(keys[0], keys[1]);
+				if (recordPairs) {
+					string[] pair = str.Substring(lastStart + 1, index - lastStart - 1).Split('=');
+					if (pair.Length > 1) {
+						table.Add(pair[0], pair[1]);
 					}
 					lastStart = index;
 				}
@@ -509,12 +499,12 @@ public partial class MissionMaster {
 				Hashtable parent = stacks[stacks.Count - 1];
 				
 				parent.Add(parent.Count, table);
-				recordAdvancement = false;
+				recordPairs = false;
 			} else if (character == ',') {
-				if (recordAdvancement) {
-					string[] keys = str.Substring(lastStart + 1, index - lastStart - 1).Split('=');
-					if (keys.Length > 1) {
-						table.Add(keys[0], keys[1]);
+				if (recordPairs) {
+					string[] pair = str.Substring(lastStart + 1, index - lastStart - 1).Split('=');
+					if (pair.Length > 1) {
+						table.Add(pair[0], pair[1]);
 					}
 					lastStart = index;
 				}
@@ -526,11 +516,11 @@ public partial class MissionMaster {
 	internal static void reset(string reset) {
 		call(reset);
 		if (achievements.Length > 0) {
-			foreach (AchievementSlot mission in achievements) {
+			foreach (AchievementSlot slot in achievements) {
 				
-				if (mission.mission.resetTrigger == reset) {
-					mission.mission.advancement = 0;
-					mission.simpleUpdate();
+				if (slot.mission.resetTrigger == reset) {
+					slot.mission.advancement = 0;
+					slot.simpleUpdate();
 				}
 			}
 		}
@@ -562,10 +552,10 @@ public partial class MissionMaster {
 	}
 
 	internal static void resetAll() {
-		foreach (AchievementSlot mission in achievements) {
-			mission.mission.advancement = 0;
-			mission.mission.missionStatus = MissionStatus.achievement;
-			mission.simpleUpdate();
+		foreach (AchievementSlot slot in achievements) {
+			slot.mission.advancement = 0;
+			slot.mission.missionStatus = MissionStatus.achievement;
+			slot.simpleUpdate();
 		}
 		currentGoal = 40;
 		difficultyLevel = 0;

@@ -38,12 +38,12 @@ public class MissionMaster2
             miss.CompleteReset();
             if(unlocks!=null){
                 // A mission with no lock id is always unlocked when an unlock list is given.
-                bool auxBool = string.IsNullOrEmpty(miss.lockId) || unlocks.Contains(miss.lockId);
-                if (miss.state == Mission2State.locked && auxBool)
+                bool unlocked = string.IsNullOrEmpty(miss.lockId) || unlocks.Contains(miss.lockId);
+                if (miss.state == Mission2State.locked && unlocked)
                 {
                     miss.state = Mission2State.available;
                 }
-                else if(miss.state != Mission2State.locked && !auxBool)
+                else if(miss.state != Mission2State.locked && !unlocked)
                 {
                     miss.state = Mission2State.locked;
                 }

@@ -79,11 +79,11 @@ public class MissionPageController : MonoBehaviour {
 			if( step == 1 ) 
 				goOn();
 			else 
-				goOn2();
+				closePage();
 		}
 	}
 
-	void goOn2() {
+	void closePage() {
 		canGoOn = false;
 		page.Hide( false, false );
 		UI.GetPage( "missionContinueButton", true ).Hide( false, false );

@@ -56,7 +56,7 @@ public class MissionPopup : UIPage {
 				instance = this;
 			} else {
 				// Waits a frame so MissionMaster.slots can be filled before being read.
-				PuppetMaster.WaitToDo( start2, 1, null, GameState.Generic, 0, UpdatePhase.Update );
+				PuppetMaster.WaitToDo( bindSlot, 1, null, GameState.Generic, 0, UpdatePhase.Update );
 			}
 		} else {
 			title = transform.FindChild( "title" ).GetComponent<tk2dTextMesh>();
@@ -66,7 +66,7 @@ public class MissionPopup : UIPage {
 
 	}
 
-	void start2 () {
+	void bindSlot () {
 		if( index != -1 ) {
 			slot = MissionMaster.slots[index];
 		}
@@ -95,14 +95,14 @@ public class MissionPopup : UIPage {
 	static List<MissionInstructions> instructions = new List<MissionInstructions>();
 
 	public static void showPopup( string pic, string description, bool achievement, string title = "" ) {
-		MissionInstructions a = new MissionInstructions();
-		a.pic = pic;
-		a.description = description;
-		a.achievement = achievement;
-		if( a.achievement ) {
-			a.title = title;
+		MissionInstructions instruction = new MissionInstructions();
+		instruction.pic = pic;
+		instruction.description = description;
+		instruction.achievement = achievement;
+		if( instruction.achievement ) {
+			instruction.title = title;
 		}
-		instructions.Add( a );
+		instructions.Add( instruction );
 		// Shown right away only when the queue was empty; otherwise the hide chain shows it later.
 		if( instructions.Count <= 1 ) {
 			showThePopup();
@@ -111,11 +111,11 @@ public class MissionPopup : UIPage {
 
 	static void showThePopup() {
 		// Needs the matching shared instance; without an awake popup of that kind this throws.
-		MissionInstructions om = instructions[0];
+		MissionInstructions instruction = instructions[0];
 		MissionPopup pop;
-		if( om.achievement ) {
+		if( instruction.achievement ) {
 			pop = instanceAchievement;
-			pop.title.text = om.title;
+			pop.title.text = instruction.title;
 		} else {
 			pop = instance;
 		}
@@ -123,11 +123,11 @@ public class MissionPopup : UIPage {
 			pop.progress.spriteId = pop.progress.GetSpriteIdByName( "shop_item_missionCleared" );
 		}
 		if( pop.text != null ) {
-			pop.text.text = om.description;
+			pop.text.text = instruction.description;
 			pop.text.Commit();
 		}
 		if( pop.pic != null ) {
-			pop.pic.spriteId = pop.pic.GetSpriteIdByName( om.pic );
+			pop.pic.spriteId = pop.pic.GetSpriteIdByName( instruction.pic );
 		}
 		pop.Show( false,false );
 		// Each popup hides itself after 120 frames.
@@ -142,8 +142,7 @@ public class MissionPopup : UIPage {
 	public override void Show ( bool instant = false, bool openAnyway = false ) {
 		if( slot != null ) {
 			// A slot whose mission should not show is hidden a frame later and never opened.
-			bool judge = slot.checkIfShowMission();
-			if( !judge ) {
+			if( !slot.checkIfShowMission() ) {
 				PuppetMaster.WaitToDo( () => {
 					visible(false); } , 0, null, GameState.Generic, 0, UpdatePhase.Update );
 				return;
