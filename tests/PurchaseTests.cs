@@ -105,7 +105,7 @@ public class PurchaseTests
 			Engine.Step(120);
 			Assert.Equal("", prog.currentSale);
 
-			stats.bc = true; // the double chest is not in the store's lists (design.md), so owned it is not offered
+			stats.bc = true; // the double chest is not in the store's lists, so owned it is not offered
 			prog.numKeys = ShopStats.keysForChest[2];
 			FPI.inst.ShowChest(null);
 			UI.Get<UIButton>("bt_unlockFirstChest").Click();
@@ -115,6 +115,7 @@ public class PurchaseTests
 			Assert.NotEqual("", prog.currentSale);
 			Assert.True(UI.Get("bt_moneySection3").activeSelf);
 			Assert.True(UI.GetPage("sc_newSale").isShown);
+			prog.currentSale = "t03_pinatas2"; // the pick is random, and t01_pinatas1's flash id is not in the store's lists either
 
 			int n = KongregateAPI.GetAPI().events.Count;
 			FPI.inst.BuyInFlashSale(null);
