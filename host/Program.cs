@@ -50,20 +50,20 @@ static class Program
 	/// <summary>Runs one command; true when frames must follow for its waits and transitions (none while the app is paused).</summary>
 	static bool Run(string line)
 	{
-		string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (a.Length == 0) return false;
-		string rest = line.Substring(a[0].Length).Trim();
-		switch (a[0])
+		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return false;
+		string rest = line.Substring(words[0].Length).Trim();
+		switch (words[0])
 		{
 			case "click":
 				UIButton button = UI.Get<UIButton>(rest);
 				if (!button || !button.Click()) Console.WriteLine(button ? rest + " can't be clicked now" : "no button " + rest);
 				return true;
 			case "slide":
-				UI.Get<UISlider>(rest.Substring(0, rest.LastIndexOf(' '))).Slide(float.Parse(a[a.Length - 1], CultureInfo.InvariantCulture));
+				UI.Get<UISlider>(rest.Substring(0, rest.LastIndexOf(' '))).Slide(float.Parse(words[words.Length - 1], CultureInfo.InvariantCulture));
 				return true;
 			case "key":
-				Engine.Hold(a.Skip(1).Select(k => Enum.Parse<KeyCode>(k, true)).ToArray());
+				Engine.Hold(words.Skip(1).Select(k => Enum.Parse<KeyCode>(k, true)).ToArray());
 				return true;
 			case "focus":
 				Engine.Focus(rest == "on");
@@ -83,20 +83,20 @@ static class Program
 				return false;
 			case "spawn":
 				float dx = 0, dy = 0;
-				if (a.Length != 4 || !float.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) || !float.TryParse(a[3], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)) break;
-				if (!(Resources.Load(a[1]) is GameObject))
+				if (words.Length != 4 || !float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) || !float.TryParse(words[3], NumberStyles.Float, CultureInfo.InvariantCulture, out dy)) break;
+				if (!(Resources.Load(words[1]) is GameObject))
 				{
-					Console.WriteLine("no prefab " + a[1]);
+					Console.WriteLine("no prefab " + words[1]);
 					return false;
 				}
 				if (!GameMaster.ingame)
 				{
-					Console.WriteLine("no run to place " + a[1] + " in");
+					Console.WriteLine("no run to place " + words[1] + " in");
 					return false;
 				}
 				Vector3 at = MainChar.instance.transform.position + new Vector3(dx, dy, 0);
-				placed.Add(Puppet.instantiate(a[1], at));
-				Console.WriteLine(a[1] + " placed at " + at.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + at.y.ToString("0.#", CultureInfo.InvariantCulture));
+				placed.Add(Puppet.instantiate(words[1], at));
+				Console.WriteLine(words[1] + " placed at " + at.x.ToString("0.#", CultureInfo.InvariantCulture) + ", " + at.y.ToString("0.#", CultureInfo.InvariantCulture));
 				return false;
 		}
 		Console.WriteLine("commands: click NAME, slide NAME PERCENT, key K..., focus on|off, pause on|off, ads ok|none|closed, frames N, screen, spawn NAME DX DY, quit");

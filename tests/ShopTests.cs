@@ -62,7 +62,7 @@ public class ShopTests
 		FPI.inst.AddTime(null);
 		Engine.Step(60);
 		long expected = RealTimeClock.chestMax * 4 / 6;
-		Assert.InRange((long)prog.goldsInChest, expected - 20, expected + 20);
+		Assert.InRange(prog.goldsInChest, expected - 20, expected + 20);
 		Assert.Equal(prog.goldsInChest.ToString(), UI.Get<tk2dTextMesh>("chestMoney").text);
 		Assert.Equal("pinata ready", UI.Get<tk2dTextMesh>("pinataTime").text);
 		long inChest = prog.goldsInChest;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's prefab assets: reads the plain prefab file (RULES.md) into a template GameObject tree.
+// Stand-in for Unity's prefab assets: reads the plain prefab file into a template GameObject tree.
 using System;
 using System.Collections;
 using System.Collections.Generic;
