@@ -105,7 +105,6 @@ public class PurchaseTests
 			Engine.Step(120);
 			Assert.Equal("", prog.currentSale);
 
-			stats.bc = true; // the double chest is not in the store's lists, so owned it is not offered
 			prog.numKeys = ShopStats.keysForChest[2];
 			FPI.inst.ShowChest(null);
 			UI.Get<UIButton>("bt_unlockFirstChest").Click();
@@ -115,7 +114,7 @@ public class PurchaseTests
 			Assert.NotEqual("", prog.currentSale);
 			Assert.True(UI.Get("bt_moneySection3").activeSelf);
 			Assert.True(UI.GetPage("sc_newSale").isShown);
-			prog.currentSale = "t03_pinatas2"; // the pick is random, and t01_pinatas1's flash id is not in the store's lists either
+			prog.currentSale = "t03_pinatas2"; // the pick is random, and the double chest's and t01_pinatas1's flash ids are not in the store's lists
 
 			int n = KongregateAPI.GetAPI().events.Count;
 			FPI.inst.BuyInFlashSale(null);
@@ -133,7 +132,7 @@ public class PurchaseTests
 		finally
 		{
 			UnbiasedTime.offset = System.TimeSpan.Zero;
-			prog.flashUnlocked = stats.bc = false;
+			prog.flashUnlocked = false;
 			prog.chestLevel = level;
 			prog.numKeys = keys;
 			FPI.inst.loto.finishPinataCallback = finish;
